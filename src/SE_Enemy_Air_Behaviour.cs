@@ -114,7 +114,7 @@ public class SE_Enemy_Air_Behaviour : MonoBehaviour
         Camera.main.GetComponent<camera_ScreenShake>().TriggerScreenShake(0.5f, 0.5f);
         foreach (GameObject ammoUI in GameObject.FindGameObjectsWithTag("ammoUI"))
         {
-            ammoUI.GetComponent<UI_ScreenShake>().TriggerUIShake(0.5f, 20f);
+            ammoUI.GetComponent<Ven_UI_Shake>().TriggerUIShake(0.5f, 20f);
         }
 
         ResetEnemy();

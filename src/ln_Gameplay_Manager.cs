@@ -63,6 +63,7 @@ public class ln_Gameplay_Manager : MonoBehaviour
 		ResetGameOverTimer ();
 		wallMoveSpeedCurrent = wallMoveSpeedStart;
 		wallMoveSpawnTimerCurrent = wallMoveSpawnTimerStart;
+		wallMoveDropSpeedCurrent = wallMoveDropSpeedStart;
 		// The wall spawner's reset interval must be seeded here, because LevelUp only writes it
 		// again when the spawn time drops.
 		GameObject.FindWithTag ("WallSpawnManager").GetComponent<ln_Wall_Spawn_Manager> ().wallSpawnTimerReset = wallMoveSpawnTimerCurrent;

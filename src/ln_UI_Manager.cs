@@ -28,13 +28,13 @@ public class ln_UI_Manager : MonoBehaviour
         // before the load.
         GameObject.FindWithTag("startbutton").GetComponent<Image>().sprite = startButtonFilledSprite;
         // The sprite swap shows only until the scene load replaces the scene.
-        SceneManager.LoadScene("GameScene");
+        SceneManager.LoadScene("ln_GameScene");
     }
 
     public void PressContinueButton()
     {
         GameObject.FindWithTag("startbutton").GetComponent<Image>().sprite = startButtonFilledSprite;
-        SceneManager.LoadScene("TitleScreen");
+        SceneManager.LoadScene("Menu_Scene");
     }
 
     public void LevelUpNotificationAppear()

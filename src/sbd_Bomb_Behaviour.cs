@@ -43,7 +43,7 @@ public class sbd_Bomb_Behaviour : MonoBehaviour
         if (collision.gameObject.tag == "target")
         {
             collision.gameObject.GetComponent<sbd_Target_Behaviour>().ExplodeTarget();
-            skyObject.GetComponent<Simple_ColourFlash>().TriggerColourFlash(flashColour_Good);
+            skyObject.GetComponent<SE_SkyColour>().Flash_Sky(flashColour_Good);
 
             //SFX
             GameObject audioManagerObject = GameObject.FindWithTag("AudioManager");
@@ -55,7 +55,7 @@ public class sbd_Bomb_Behaviour : MonoBehaviour
         if (collision.gameObject.tag == "mine")
         {
             collision.gameObject.GetComponent<sbd_Mine_Behaviour>().ExplodeMine();
-            skyObject.GetComponent<Simple_ColourFlash>().TriggerColourFlash(flashColour_Bad);
+            skyObject.GetComponent<SE_SkyColour>().Flash_Sky(flashColour_Bad);
 
             //SFX
             GameObject audioManagerObject = GameObject.FindWithTag("AudioManager");
