@@ -47,9 +47,9 @@ public class ura_UI_Panel_Position_Toggle : MonoBehaviour
 
         Scene currentScene = SceneManager.GetActiveScene();
 
-        // In GameScene the slide waits while the HUD shake runs, because the shake sets the
+        // In ura_GameScene the slide waits while the HUD shake runs, because the shake sets the
         // position itself each frame.
-        if (currentScene.name == "GameScene")
+        if (currentScene.name == "ura_GameScene")
         {
             if (managerObject.GetComponent<ura_HUD_Manager>().isHUDshaking == false)
             {
@@ -57,7 +57,7 @@ public class ura_UI_Panel_Position_Toggle : MonoBehaviour
             }
         }
 
-        if (currentScene.name != "GameScene")
+        if (currentScene.name != "ura_GameScene")
         {
                 gameObject.GetComponent<RectTransform>().localPosition = Vector3.MoveTowards(gameObject.GetComponent<RectTransform>().localPosition, targetPosition, (Time.deltaTime * slideSpeed));
         }
