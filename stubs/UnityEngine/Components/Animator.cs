@@ -6,10 +6,15 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         // Bools and triggers share one store, as in Unity, where a trigger is a bool that resets.
-        Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        // The names of the parameters that are true.
+        List<string> trueParameters = new List<string>();
 
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
-        public void ResetTrigger(string name) { bools[name] = false; }
+        public void SetBool(string name, bool value)
+        {
+            trueParameters.Remove(name);
+            if (value) trueParameters.Add(name);
+        }
+        public bool GetBool(string name) { return trueParameters.Contains(name); }
+        public void ResetTrigger(string name) { trueParameters.Remove(name); }
     }
 }

@@ -84,6 +84,22 @@ namespace UnityEngine
                 || type.Assembly == engine || type.IsSerializable;
         }
 
+        // A script's serialised fields are never null in Unity: empty strings, arrays, lists and
+        // new serialisable objects (events, curves) stand where nothing was set.
+        internal static void FillSerialised(Component component)
+        {
+            if (component.GetType().Assembly == engine) return;
+            for (Type t = component.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(Fields))
+                {
+                    Type type = f.FieldType;
+                    if (!Serialised(f) || f.GetValue(component) != null || typeof(Object).IsAssignableFrom(type) || typeof(Delegate).IsAssignableFrom(type)) continue;
+                    if (type == typeof(string)) f.SetValue(component, "");
+                    else if (type.IsArray) f.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+                    else if (type.IsClass && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null) f.SetValue(component, Activator.CreateInstance(type));
+                }
+        }
+
         static object Copy(object value, Dictionary<object, object> map, bool all)
         {
             if (value == null || value is string || value.GetType().IsValueType) return value;

@@ -66,6 +66,7 @@ namespace UnityEngine
             }
             Component c2 = (Component)Activator.CreateInstance(type);
             c2.owner = this;
+            Cloner.FillSerialised(c2);
             components.Add(c2);
             Engine.ComponentAdded(c2);
             return c2;
