@@ -12,9 +12,11 @@ public static class ura_GameScene_Builder
         Kit.Audio<ura_AudioList>().GetComponent<ura_AudioList>().clipMissileExplosion = new[] { Kit.Clip("clipMissileExplosion1"), Kit.Clip("clipMissileExplosion2") };
         Kit.Steam();
 
-        // The HUD: score and ammo on the borders, wave results on the notification panels.
+        // The HUD, a camera canvas of 800x600 pixels scaled to the camera's view: score and ammo on
+        // the borders, wave results on the notification panels.
         GameObject canvas = Kit.UI("Canvas");
         canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(800, 600);
+        canvas.transform.localScale = new Vector3(0.05f, 0.05f, 1);
         GameObject topBorder = Panel("TopBorder", canvas, new Vector3(0, 280, 0), Vector3.up, 60);
         topBorder.AddComponent<ura_HUD_Border_Behaviour>();
         Text score = Kit.Text("ScoreText", topBorder.transform, "0");

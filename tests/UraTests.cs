@@ -37,4 +37,32 @@ public class UraTests
         Assert.Equal(0, Gameplay.shotsRemaining);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void An_explosion_grows_and_each_further_kill_in_it_is_worth_more()
+    {
+        TestGame.Load("ura_GameScene");
+        TestGame.Do("wait 0.2");
+        Waves.wave_EnemyMissile_SpawnAmount_Remaining = 0;
+        Vector3[] spots = { new Vector3(8.5f, 11.4f, 0), new Vector3(9, 11.8f, 0), new Vector3(8.4f, 11.9f, 0), new Vector3(9.1f, 11.3f, 0) };
+        GameObject[] pool = GameObject.FindGameObjectsWithTag("missileEnemy");
+        for (int i = 0; i < 4; i++)
+        {
+            pool[i].GetComponent<ura_Enemy_Missile_Behaviour>().ActivateMissile(spots[i], Vector3.zero, true);
+            pool[i].GetComponent<ura_Enemy_Missile_Behaviour>().missileMoveSpeed = 0;
+        }
+        Managers.GetComponent<ura_Enemy_Manager>().SpawnEnemyUFO(new Vector3(9, 12, 0), 0);
+        TestGame.Do("mouse 8.7 11.6", "click 0", "wait 1.2");
+        Transform explosion = GameObject.FindGameObjectsWithTag("explosion").Single(e => e.GetComponent<ura_Explosion_Behaviour>().explosionActive).transform;
+        float scale = explosion.localScale.x;
+        TestGame.Do("wait 0.3");
+
+        Assert.True(explosion.localScale.x > scale);
+        Assert.Equal(150, Gameplay.gameScore_Current);
+        Assert.DoesNotContain(pool, m => m.GetComponent<ura_Enemy_Missile_Behaviour>().missileActive);
+        Assert.Null(TestGame.Tagged("ufo"));
+        Assert.Contains(Engine.SceneObjects, g => g.name == "RisingScoreText" && g.GetComponent<Text>().text == "+50");
+        Assert.True(TestGame.Printed("Achievement 28 unlocked") && TestGame.Printed("Achievement 29 unlocked"));
+        Assert.Empty(Engine.Errors);
+    }
 }
