@@ -15,6 +15,11 @@ public class UraTests
         return GameObject.FindGameObjectsWithTag("missilePlayer").Select(g => g.GetComponent<ura_Player_Missile_Behaviour>()).Where(m => m.missileActive).ToArray();
     }
 
+    static ura_Enemy_Missile_Behaviour[] EnemyMissiles()
+    {
+        return GameObject.FindGameObjectsWithTag("missileEnemy").Select(g => g.GetComponent<ura_Enemy_Missile_Behaviour>()).Where(m => m.missileActive).ToArray();
+    }
+
     [Fact]
     public void A_click_sends_a_missile_to_the_point_and_uses_a_shot_and_with_none_left_does_nothing()
     {
@@ -63,6 +68,39 @@ public class UraTests
         Assert.Null(TestGame.Tagged("ufo"));
         Assert.Contains(Engine.SceneObjects, g => g.name == "RisingScoreText" && g.GetComponent<Text>().text == "+50");
         Assert.True(TestGame.Printed("Achievement 28 unlocked") && TestGame.Printed("Achievement 29 unlocked"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Enemy_missiles_come_from_the_edge_and_split_near_the_planet_and_UFOs_circle_in_and_fire()
+    {
+        TestGame.Load("ura_GameScene");
+        TestGame.Do("wait 0.1");
+        Waves.wave_EnemyMissile_SpawnAmount_Remaining = 20;
+        Waves.wave_EnemyMissile_UFOSpawnChance_Current = 100;
+        Waves.wave_EnemyMissile_MissileSplitChance_Current = 1;
+        Managers.GetComponent<ura_Enemy_Manager>().chanceOfMissileSplit = 1;
+        TestGame.Do("wait 2");
+        Assert.NotNull(TestGame.Find("UFOSpawnEffect(Clone)"));
+        Waves.wave_EnemyMissile_UFOSpawnChance_Current = 0;
+        TestGame.Do("wait 1");
+        Vector3 ufoAt = TestGame.Tagged("ufo").transform.position;
+        Assert.InRange(ufoAt.magnitude, 14.5f, 15f);
+
+        TestGame.Do("wait 1");
+        ura_Enemy_Missile_Behaviour incoming = Assert.Single(EnemyMissiles());
+        Assert.InRange(incoming.transform.position.magnitude, 17.5f, 18f);
+        Assert.True(Vector3.Dot(incoming.transform.up, -incoming.transform.position.normalized) > 0.95f);
+        Vector3 ufoNow = TestGame.Tagged("ufo").transform.position;
+        Assert.True(ufoNow.magnitude < ufoAt.magnitude && Vector3.Dot(ufoAt.normalized, ufoNow.normalized) < 0.99f);
+
+        TestGame.Do("wait 1.5");
+        Assert.Contains(EnemyMissiles(), m => m.missileTargetPosition == Vector3.zero && (m.transform.position - TestGame.Tagged("ufo").transform.position).magnitude < 1);
+
+        TestGame.Do("wait 1.7");
+        ura_Enemy_Missile_Behaviour[] split = EnemyMissiles().Where(m => m.transform.position.magnitude < 12 && m.missileTargetPosition != Vector3.zero).ToArray();
+        Assert.Equal(3, split.Length);
+        Assert.All(split, m => Assert.True((m.transform.position - split[0].transform.position).magnitude < 1));
         Assert.Empty(Engine.Errors);
     }
 }
