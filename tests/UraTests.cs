@@ -103,4 +103,40 @@ public class UraTests
         Assert.All(split, m => Assert.True((m.transform.position - split[0].transform.position).magnitude < 1));
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void An_explosion_touching_the_planet_shows_friendly_fire_and_costs_five_shots()
+    {
+        TestGame.Load("ura_GameScene");
+        TestGame.Do("wait 0.2", "mouse 1.5 1.5", "click 0", "wait 0.3");
+
+        Assert.True(TestGame.Find("FriendlyFireText").GetComponent<Text>().enabled);
+        Assert.Equal(4, Gameplay.shotsRemaining);
+        Assert.True(TestGame.Find("Ammo5").GetComponent<Image>().color.a < 1);
+        Assert.Equal(1f, TestGame.Find("Ammo4").GetComponent<Image>().color.a);
+        TestGame.Do("wait 2");
+        Assert.False(TestGame.Find("FriendlyFireText").GetComponent<Text>().enabled);
+        Assert.Equal(4, Gameplay.shotsRemaining);
+    }
+
+    [Fact]
+    public void An_enemy_reaching_a_moon_destroys_it_and_the_HUD_shakes_red()
+    {
+        TestGame.Load("ura_GameScene");
+        TestGame.Do("wait 0.5");
+        ura_Enemy_Missile_Behaviour enemy = GameObject.FindGameObjectsWithTag("missileEnemy")[0].GetComponent<ura_Enemy_Missile_Behaviour>();
+        enemy.ActivateMissile(TestGame.Find("Moon1").transform.position * 1.1f, Vector3.zero, true);
+        enemy.missileMoveSpeed = 2;
+        TestGame.Do("wait 0.2");
+
+        Assert.Null(TestGame.Find("Moon1"));
+        Assert.False(enemy.missileActive);
+        Assert.Equal(3, Gameplay.moonsRemaining);
+        Assert.True(Managers.GetComponent<ura_HUD_Manager>().isHUDshaking);
+        Color border = TestGame.Find("TopBorder").GetComponent<Image>().color;
+        Assert.True(border.r > 0.8f && border.g < 0.3f);
+        TestGame.Do("wait 2");
+        Assert.Equal(Color.white, TestGame.Find("TopBorder").GetComponent<Image>().color);
+        Assert.Empty(Engine.Errors);
+    }
 }
