@@ -139,4 +139,33 @@ public class UraTests
         Assert.Equal(Color.white, TestGame.Find("TopBorder").GetComponent<Image>().color);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void A_cleared_wave_adds_shot_and_moon_bonuses_and_starts_a_harder_wave_with_full_ammo()
+    {
+        TestGame.Load("ura_GameScene");
+        TestGame.Do("wait 0.1");
+        Waves.wave_EnemyMissile_SpawnAmount_Remaining = 0;
+        GameObject.FindGameObjectsWithTag("missileEnemy")[0].GetComponent<ura_Enemy_Missile_Behaviour>().ActivateMissile(TestGame.Find("Moon4").transform.position, Vector3.zero, true);
+        TestGame.Do("mouse 8 8", "click 0", "wait 1.8");
+        Transform panel = TestGame.Find("TopNotification").transform;
+        Assert.Equal(ura_Wave_Controller.WaveStatus.scoring, Waves.waveStatus);
+        Assert.Equal(520f, panel.localPosition.y);
+
+        TestGame.Do("wait 1.2");
+        Assert.Equal(120f, panel.localPosition.y);
+        TestGame.Do("wait 1.5");
+        Image[] stamps = GameObject.FindGameObjectsWithTag("MoonUI").Select(g => g.GetComponent<Image>()).ToArray();
+        Assert.Equal(new[] { Color.green, Color.green, Color.green, Color.red }, stamps.Select(i => i.color));
+        Assert.Equal(10 * 5 + 3 * 100, Gameplay.gameScore_Current);
+
+        TestGame.Do("wait 1.1");
+        Assert.Equal(2, Waves.wave_Level_Current);
+        Assert.Equal(ura_Wave_Controller.WaveStatus.inplay, Waves.waveStatus);
+        Assert.Equal(8, Waves.wave_EnemyMissile_SpawnAmount_Current);
+        Assert.True(Waves.wave_EnemyMissile_MissileSpeed_Current > 2.1f);
+        Assert.Equal(10, Gameplay.shotsRemaining);
+        Assert.True(panel.localPosition.y > 120);
+        Assert.Empty(Engine.Errors);
+    }
 }
