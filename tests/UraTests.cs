@@ -168,4 +168,34 @@ public class UraTests
         Assert.True(panel.localPosition.y > 120);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void An_enemy_reaching_the_planet_ends_the_game_with_the_score_and_restart_reloads_the_scene()
+    {
+        TestGame.Load("ura_GameScene");
+        TestGame.Do("wait 0.2");
+        Gameplay.gameScore_Current = 70;
+        ura_Enemy_Missile_Behaviour enemy = GameObject.FindGameObjectsWithTag("missileEnemy")[0].GetComponent<ura_Enemy_Missile_Behaviour>();
+        enemy.ActivateMissile(new Vector3(0, 2.5f, 0), Vector3.zero, true);
+        enemy.missileMoveSpeed = 2;
+        TestGame.Do("wait 0.5");
+
+        Assert.Null(TestGame.Tagged("planet"));
+        Assert.NotNull(TestGame.Find("PlanetExplosion(Clone)"));
+        Assert.Equal(1f, TestGame.Find("TheEndText").GetComponent<Text>().color.a);
+        TestGame.Do("wait 3.4");
+        Assert.Equal("ura_GameScene", TestGame.Scene);
+        TestGame.Do("wait 0.3");
+        Assert.Equal("Results_Scene", TestGame.Scene);
+        Assert.Equal(70, PlayerPrefs.GetInt("FinalScore"));
+        Assert.Equal(14, PlayerPrefs.GetInt("SelectedGame"));
+
+        TestGame.Load("ura_GameScene");
+        TestGame.Do("wait 0.2");
+        GameObject managers = Managers;
+        TestGame.Do("button RestartButton");
+        Assert.Equal("ura_GameScene", TestGame.Scene);
+        Assert.NotSame(managers, Managers);
+        Assert.Empty(Engine.Errors);
+    }
 }
