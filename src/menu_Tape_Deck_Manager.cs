@@ -261,7 +261,7 @@ public class menu_Tape_Deck_Manager : MonoBehaviour
             {
                 button_Flap_Object.GetComponent<SpriteRenderer>().sprite = flap_Closed;
                 isDeckOpen = false;
-                audioManagerObject.GetComponent<AudioManager>().PlaySingle(audioManagerObject.GetComponent<menu_AudioList>().clipDeck_ButtonPopup);
+                audioManagerObject.GetComponent<AudioManager>().PlaySingle(audioManagerObject.GetComponent<menu_AudioList>().clipDeck_CloseLid);
             }
         }
     }

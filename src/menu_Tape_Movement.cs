@@ -121,6 +121,7 @@ public class menu_Tape_Movement : MonoBehaviour
             tapeCounterPosition_Current = tapeDeckManagerObject.GetComponent<menu_Tape_Deck_Manager>().counter_Value;
             tapeDeckManagerObject.GetComponent<menu_Tape_Deck_Manager>().tapeObjectInsideDeck = null;
             tapeDeckManagerObject.GetComponent<menu_Tape_Deck_Manager>().isTapeInserted = false;
+            isTapeReadyToPlay = false;
         }
 
 
@@ -136,7 +137,7 @@ public class menu_Tape_Movement : MonoBehaviour
         isTapeBeingHeld = true;
 
         //. play audio cue
-        audioManagerObject.GetComponent<AudioManager>().PlaySingle(audioManagerObject.GetComponent<menu_AudioList>().clipCassette_Drop);
+        audioManagerObject.GetComponent<AudioManager>().PlaySingle(audioManagerObject.GetComponent<menu_AudioList>().clipCassette_Pickup);
     }
 
     void OnMouseUp()

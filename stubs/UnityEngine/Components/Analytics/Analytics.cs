@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Unity's analytics service. An event is printed to the console
+// Stand-in for the Unity engine: Unity's analytics service. An event is printed where Debug.Log prints,
 // as one line: "Analytics event: NAME key=value, key=value".
 using System;
 using System.Collections.Generic;
@@ -18,7 +18,7 @@ namespace UnityEngine.Analytics
             {
                 line += " " + string.Join(", ", eventData.Select(pair => pair.Key + "=" + Convert.ToString(pair.Value, CultureInfo.InvariantCulture)));
             }
-            Console.WriteLine(line);
+            Engine.Output.WriteLine(line);
             return AnalyticsResult.Ok;
         }
     }
