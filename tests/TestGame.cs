@@ -21,6 +21,7 @@ public static class TestGame
         Output = new StringWriter();
         Engine.Output = Output;
         Engine.Errors.Clear();
+        Engine.ReleaseAll();
         BuildList.Register();
         Engine.LoadScene(scene);
     }
