@@ -27,6 +27,14 @@ public class Ven_Attacker_Manager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        attacker_SpawnTimer_Current -= Time.deltaTime;
+
+        if (attacker_SpawnTimer_Current <= 0)
+        {
+            Spawn_Attacker();
+            attacker_SpawnTimer_Current = attacker_SpawnTimer_Reset;
+        }
+
         if (Input.GetKeyDown("y"))
         {
             Spawn_Attacker();
