@@ -19,6 +19,7 @@ public static class Ven_GameScene_Builder
         Kit.Renderer(explosion, Color.yellow);
         simpleFade fade = explosion.AddComponent<simpleFade>();
         fade.isFadeActive = true;
+        fade.isFadingIn = true;
         fade.startingColour = Color.yellow;
         fade.targetColour = new Color(1, 1, 0, 0);
         fade.fadingCurve = Kit.Curve(0, 0, 1, 1);
@@ -28,7 +29,7 @@ public static class Ven_GameScene_Builder
 
         GameObject attacker = Kit.Prefab("Attacker", "Attacker");
         Kit.Renderer(attacker, Color.red);
-        Kit.Circle(attacker, 0.3f, true);
+        Kit.Circle(attacker, 0.5f, true);
         Ven_Attacker_Behaviour ab = attacker.AddComponent<Ven_Attacker_Behaviour>();
         ab.attacker_MoveSpeed = 1.5f;
         ab.attackerScoreValue = 10;
@@ -36,7 +37,7 @@ public static class Ven_GameScene_Builder
 
         GameObject bullet = Kit.Prefab("DefenderBullet", "defenderBullet");
         Kit.Renderer(bullet, Color.cyan);
-        Kit.Circle(bullet, 0.15f, true);
+        Kit.Circle(bullet, 0.2f, true);
         Kit.Body(bullet);
         Ven_Defender_Bullet_Behaviour bb = bullet.AddComponent<Ven_Defender_Bullet_Behaviour>();
         bb.defender_Bullet_MoveSpeed = 20f;

@@ -90,12 +90,13 @@ public class VenTests
     {
         TestGame.Load("Ven_GameScene");
         TestGame.Tagged("Managers").GetComponent<Ven_Attacker_Manager>().attacker_SpawnRadius = 3f;
-        TestGame.Do("tap y", "wait 2");
+        TestGame.Do("tap y");
+        for (int i = 0; i < 150 && TestGame.Tagged("Defender") != null; i++) Engine.Step();
         Assert.Null(TestGame.Tagged("Defender"));
         Assert.NotNull(TestGame.Find("PlanetExplosion(Clone)"));
         Assert.False(Game.isPlayerAlive);
         Game.gameScore = 30;
-        TestGame.Do("wait 1.4");
+        TestGame.Do("wait 1.9");
         Assert.Equal("Ven_GameScene", TestGame.Scene);
         TestGame.Do("wait 0.2");
         Assert.Equal("Results_Scene", TestGame.Scene);
