@@ -210,14 +210,23 @@ namespace UnityEngine
             if (!dynamic || own.Count == 0) { t.position += delta; return; }
             List<Collider2D> before = new List<Collider2D>();
             foreach (Collider2D o in all) if (!o.isTrigger && o.attachedRigidbody != rb) foreach (Collider2D c in own) if (Overlap(c, o)) before.Add(o);
-            t.position += delta;
+            Vector3 start = t.position;
+            t.position = start + delta;
             foreach (Collider2D o in all)
             {
                 if (o.isTrigger || o.attachedRigidbody == rb || before.Contains(o)) continue;
                 foreach (Collider2D c in own)
                 {
                     if (!Overlap(c, o)) continue;
-                    t.position -= delta;
+                    // Stopped: the body comes to rest against the collider, so that the contact stays.
+                    float free = 0, blocked = 1;
+                    for (int i = 0; i < 10; i++)
+                    {
+                        float mid = (free + blocked) / 2;
+                        t.position = start + delta * mid;
+                        if (Overlap(c, o)) blocked = mid; else free = mid;
+                    }
+                    t.position = start + delta * free;
                     rb.velocity = delta.x != 0 ? new Vector2(0, rb.velocity.y) : new Vector2(rb.velocity.x, 0);
                     touching.Add(Key(c, o));
                     return;
