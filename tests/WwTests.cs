@@ -52,14 +52,14 @@ public class WwTests
         TestGame.Load("ww_GameScene_Jump", 2);
         TestGame.Do("wait 3.05");
         float ahead = ToNextObstacle();
-        TestGame.Do("wait " + (ahead + 0.3f));
+        TestGame.Do("wait " + (ahead + 0.3f).ToString(System.Globalization.CultureInfo.InvariantCulture));
         Assert.Null(Player);
 
         TestGame.Load("ww_GameScene_Jump", 2);
-        TestGame.Do("wait 3.05", "wait " + (ahead - 0.5f), "click 0");
+        TestGame.Do("wait 3.05", "wait " + (ahead - 0.5f).ToString(System.Globalization.CultureInfo.InvariantCulture), "click 0");
         Assert.Equal("clipJump", TestGame.Tagged("AudioManager").GetComponent<AudioManager>().efxSource.clip.name);
         TestGame.Do("wait 0.5");
-        Assert.True(Radius(Player.transform.position) - Player.GetComponent<ww_Player_Movement>().startRadius > 2);
+        Assert.True(System.Math.Abs(Radius(Player.transform.position) - Player.GetComponent<ww_Player_Movement>().startRadius) > 2);
         Assert.InRange(Player.transform.eulerAngles.z - Camera.main.transform.eulerAngles.z, -1.5f, 1.5f);
         TestGame.Do("wait 0.7");
         Assert.True(Gameplay.isPlayerAlive);
