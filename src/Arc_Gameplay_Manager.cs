@@ -257,7 +257,7 @@ public class Arc_Gameplay_Manager : MonoBehaviour {
     public void RestartGame() {
 
         //Reload main menu
-        SceneManager.LoadScene("MenuScene");
+        SceneManager.LoadScene("Menu_Scene");
 
     }
 

@@ -86,6 +86,7 @@ public class Arc_Totem_Behaviour : MonoBehaviour
     public void Trigger_Explosion()
     {
         explosionObject = Instantiate(explosionPrefab, transform.position, Quaternion.identity);
+        explosionObject.GetComponent<Arc_Totem_Explosion_Behaviour>().explosion_Attack_Damage = totem_Attack_Damage;
         // Offset in z so the flash sorts apart from the explosion at the same spot.
         flashObject = Instantiate(flashPrefab, transform.position + new Vector3(0, 0, 0.1f), Quaternion.identity);
 

@@ -49,13 +49,13 @@ public class Arc_UI_Panel_Position_Toggle : MonoBehaviour
 
         Scene currentScene = SceneManager.GetActiveScene();
         // In the game scene, sliding pauses while the HUD shakes so the two motions do not fight.
-        if (currentScene.name == "GameScene" && managerObject.GetComponent<Arc_UI_Manager>().isHUDshaking == false)
+        if (currentScene.name == "Arc_GameScene" && managerObject.GetComponent<Arc_UI_Manager>().isHUDshaking == false)
         {
             gameObject.GetComponent<RectTransform>().localPosition = Vector3.MoveTowards(gameObject.GetComponent<RectTransform>().localPosition, targetPosition, Time.deltaTime * slideSpeed);
         }
 
         // Other scenes slide freely because no HUD shake is checked there.
-        if (currentScene.name != "GameScene")
+        if (currentScene.name != "Arc_GameScene")
         {
             gameObject.GetComponent<RectTransform>().localPosition = Vector3.MoveTowards(gameObject.GetComponent<RectTransform>().localPosition, targetPosition, Time.deltaTime * slideSpeed);
         }
