@@ -9,7 +9,7 @@ public static class Arc_GameScene_Builder
 {
     public static void Build()
     {
-        Camera cam = Kit.Camera();
+        Camera cam = Kit.Camera(0, 0, 8);
         cam.gameObject.AddComponent<Arc_CameraTracking_2D>().cameraHeight = -10f;
         cam.gameObject.AddComponent<camera_ScreenShake>();
         GameObject audio = Kit.Obj("AudioManager", "AudioManager");
@@ -37,7 +37,7 @@ public static class Arc_GameScene_Builder
         pools.shield_Prefab = ShieldPrefab();
         pools.totem_Pool_Count = 3;
         pools.totem_Prefab = TotemPrefab();
-        pools.bat_Pool_Count = 4;
+        pools.bat_Pool_Count = 6;
         pools.bat_Prefab = EnemyPrefab("Bat", Arc_Enemy_Attributes.EnemyType.bat, 30f, 2);
         Arc_Bat_Behaviour bat = pools.bat_Prefab.AddComponent<Arc_Bat_Behaviour>();
         bat.isFloatAboutActive = true;
@@ -126,7 +126,7 @@ public static class Arc_GameScene_Builder
         citadelManager.citadel_ObjectArray = new GameObject[4];
         for (int i = 0; i < 4; i++) citadelManager.citadel_ObjectArray[i] = Wall(citadelManager.citadelParentObject, new Vector3(-1.5f + i, 2, 0));
 
-        Arc_Enemy_Zone_Area nearZone = Zone("NearZone", new Vector3(0, 10, 0), pools);
+        Arc_Enemy_Zone_Area nearZone = Zone("NearZone", new Vector3(0, 6, 0), pools);
         nearZone.is_EnemyZone_Active = true;
         Arc_Enemy_Zone_Area eastZone = Zone("EastZone", new Vector3(22, 0, 0), pools);
         eastZone.citadelObject = citadelManager.citadelParentObject;
@@ -167,7 +167,7 @@ public static class Arc_GameScene_Builder
         flicker.flame_Colour2 = Color.yellow;
         flicker.flickerTimer_Reset = 0.1f;
 
-        Arc_Building_Site_Behaviour cauldron = Plot("CauldronPlot", new Vector3(0, 4, 0), 3, Arc_Building_Site_Behaviour.BuildingDefiniton.Cauldron, action, unlockEffect);
+        Arc_Building_Site_Behaviour cauldron = Plot("CauldronPlot", new Vector3(-4, -4, 0), 3, Arc_Building_Site_Behaviour.BuildingDefiniton.Cauldron, action, unlockEffect);
         Arc_Cauldron_Behaviour pot = cauldron.buildingToSpawn.AddComponent<Arc_Cauldron_Behaviour>();
         pot.chargingTimer_Reset = 10f;
         pot.chargingEffectObject = Kit.Child(cauldron.buildingToSpawn, "Steam", new Vector3(0, 0.5f, 0));
@@ -427,7 +427,7 @@ public static class Arc_GameScene_Builder
         Kit.Renderer(wall, Color.grey);
         Kit.Box(wall, 1, 1, true);
         Kit.Body(wall);
-        Attributes(wall, Arc_Enemy_Attributes.EnemyType.wall, 30f, 3);
+        Attributes(wall, Arc_Enemy_Attributes.EnemyType.wall, 20f, 3);
         Arc_Wall_Behaviour behaviour = wall.AddComponent<Arc_Wall_Behaviour>();
         behaviour.isWallAlive = true;
         behaviour.wall_Destroyed_Sprite = Kit.Sprite("WallRubble");
