@@ -12,6 +12,7 @@ public static class Arc_GameScene_Builder
         Camera cam = Kit.Camera(0, 0, 8);
         cam.gameObject.AddComponent<Arc_CameraTracking_2D>().cameraHeight = -10f;
         cam.gameObject.AddComponent<camera_ScreenShake>();
+        // Arc's scripts play no sound and src has no Arc_AudioList, so the AudioManager has no clip list.
         GameObject audio = Kit.Obj("AudioManager", "AudioManager");
         AudioManager audioManager = audio.AddComponent<AudioManager>();
         audioManager.musicSource = audio.AddComponent<AudioSource>();
@@ -38,12 +39,7 @@ public static class Arc_GameScene_Builder
         pools.totem_Pool_Count = 3;
         pools.totem_Prefab = TotemPrefab();
         pools.bat_Pool_Count = 6;
-        pools.bat_Prefab = EnemyPrefab("Bat", Arc_Enemy_Attributes.EnemyType.bat, 30f, 2);
-        Arc_Bat_Behaviour bat = pools.bat_Prefab.AddComponent<Arc_Bat_Behaviour>();
-        bat.isFloatAboutActive = true;
-        bat.newPositionTimerReset = 1f;
-        bat.floatAboutSpeed = 2f;
-        bat.floatAboutRange = 0.5f;
+        pools.bat_Prefab = BatPrefab();
         pools.sentinel_Pool_Count = 2;
         pools.sentinel_Prefab = SentinelPrefab(pools.flame_Prefab);
         pools.swarm_Pool_Count = 2;
@@ -387,6 +383,17 @@ public static class Arc_GameScene_Builder
         attributes.spawnCountdownTimer_Reset = 1f;
     }
 
+    static GameObject BatPrefab()
+    {
+        GameObject bat = EnemyPrefab("Bat", Arc_Enemy_Attributes.EnemyType.bat, 30f, 2);
+        Arc_Bat_Behaviour behaviour = bat.AddComponent<Arc_Bat_Behaviour>();
+        behaviour.isFloatAboutActive = true;
+        behaviour.newPositionTimerReset = 1f;
+        behaviour.floatAboutSpeed = 2f;
+        behaviour.floatAboutRange = 0.5f;
+        return bat;
+    }
+
     static GameObject SentinelPrefab(GameObject flameball)
     {
         GameObject sentinel = EnemyPrefab("Sentinel", Arc_Enemy_Attributes.EnemyType.sentinel, 40f, 3);
@@ -397,7 +404,7 @@ public static class Arc_GameScene_Builder
         behaviour.flame_Colour2 = Color.yellow;
         behaviour.flamer_DelayTimer_Reset = 2f;
         behaviour.flame_Prefab = flameball;
-        behaviour.flameball_Attack_Srength = 10;
+        behaviour.flameball_Attack_Srength = 5;
         return sentinel;
     }
 

@@ -148,6 +148,7 @@ public class ArcTests
         TestGame.Do("wait 0.1");
         Assert.False(liche.isEnemyActive);
         Assert.False(Game.playerHasShield);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
