@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A pooled timed bomb that flashes faster as its lifetime runs out, then explodes; it also
-/// explodes on trigger contact with "enemy".
+/// explodes on trigger contact with "Enemy".
 /// </summary>
 public class Arc_Totem_Behaviour : MonoBehaviour
 {
@@ -70,8 +70,7 @@ public class Arc_Totem_Behaviour : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        // Matches lowercase "enemy"; other scripts tag enemies as "Enemy".
-        if(collision.tag == "enemy")
+        if(collision.tag == "Enemy")
         {
             Trigger_Explosion();
         }
