@@ -71,6 +71,17 @@ public class ArcTests
     }
 
     [Fact]
+    public void Totem_ExplodesAtOnce_WhenAnEnemyTouchesIt()
+    {
+        TestGame.Load("Arc_GameScene");
+        TestGame.Do("hold right", "wait 0.7", "release right", "wait 0.3", "tap 2", "click 0", "wait 0.1");
+        Arc_Totem_Behaviour totem = GameObject.FindGameObjectsWithTag("totem").Select(t => t.GetComponent<Arc_Totem_Behaviour>()).Single(t => t.isTotemActive);
+        Enemy("Liche", false).transform.position = totem.transform.position;
+        TestGame.Do("wait 0.1");
+        Assert.False(totem.isTotemActive);
+    }
+
+    [Fact]
     public void Mana_ComesBack_FasterInATemple()
     {
         TestGame.Load("Arc_GameScene");
