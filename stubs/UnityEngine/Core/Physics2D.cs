@@ -208,21 +208,29 @@ namespace UnityEngine
             if (delta.x == 0 && delta.y == 0) return;
             Transform t = rb.transform;
             if (!dynamic || own.Count == 0) { t.position += delta; return; }
-            List<Collider2D> before = new List<Collider2D>();
-            foreach (Collider2D o in all) if (!o.isTrigger && o.attachedRigidbody != rb) foreach (Collider2D c in own) if (Overlap(c, o)) before.Add(o);
+            // A collider already overlapped may be left or slid along, but not gone deeper into.
+            Dictionary<(Collider2D, Collider2D), float> before = new Dictionary<(Collider2D, Collider2D), float>();
+            foreach (Collider2D o in all) if (!o.isTrigger && o.attachedRigidbody != rb) foreach (Collider2D c in own) if (Overlap(c, o)) before[(c, o)] = Depth(c, o, delta);
             t.position += delta;
             foreach (Collider2D o in all)
             {
-                if (o.isTrigger || o.attachedRigidbody == rb || before.Contains(o)) continue;
+                if (o.isTrigger || o.attachedRigidbody == rb) continue;
                 foreach (Collider2D c in own)
                 {
-                    if (!Overlap(c, o)) continue;
+                    if (!Overlap(c, o) || (before.TryGetValue((c, o), out float depth) && Depth(c, o, delta) <= depth + 1e-4f)) continue;
                     t.position -= delta;
                     rb.velocity = delta.x != 0 ? new Vector2(0, rb.velocity.y) : new Vector2(rb.velocity.x, 0);
                     touching.Add(Key(c, o));
                     return;
                 }
             }
+        }
+
+        // How far two colliders' bounds overlap along the axis of a move.
+        static float Depth(Collider2D a, Collider2D b, Vector3 delta)
+        {
+            Bounds p = a.bounds, q = b.bounds;
+            return delta.x != 0 ? Math.Min(p.max.x, q.max.x) - Math.Max(p.min.x, q.min.x) : Math.Min(p.max.y, q.max.y) - Math.Max(p.min.y, q.min.y);
         }
 
         static void SendPair((Collider2D, Collider2D) pair, string message, bool collision)
