@@ -45,6 +45,7 @@ public class Jam_Gameplay_Manager : MonoBehaviour
 
         //initialise the score UI
         UpdateGameScore(0);
+        successiveItemClick = 0;
 
         //analytics
         gameObject.GetComponent<Analytics_Manager>().ReportGameStarted(SceneManager.GetActiveScene().buildIndex);
@@ -95,7 +96,7 @@ public class Jam_Gameplay_Manager : MonoBehaviour
 
 
     /// <summary>
-    /// Every call counts as a successful click, including the UpdateGameScore(0) made in Start.
+    /// Every call counts as a successful click; Start clears the count after its UpdateGameScore(0).
     /// </summary>
     public void UpdateGameScore(int scoreChange)
     {
