@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A pooled timed bomb that flashes faster as its lifetime runs out, then explodes; it also
-/// explodes on trigger contact with "enemy".
+/// explodes on trigger contact with "Enemy".
 /// </summary>
 public class Arc_Totem_Behaviour : MonoBehaviour
 {
@@ -70,8 +70,7 @@ public class Arc_Totem_Behaviour : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        // Matches lowercase "enemy"; other scripts tag enemies as "Enemy".
-        if(collision.tag == "enemy")
+        if(collision.tag == "Enemy")
         {
             Trigger_Explosion();
         }
@@ -86,6 +85,7 @@ public class Arc_Totem_Behaviour : MonoBehaviour
     public void Trigger_Explosion()
     {
         explosionObject = Instantiate(explosionPrefab, transform.position, Quaternion.identity);
+        explosionObject.GetComponent<Arc_Totem_Explosion_Behaviour>().explosion_Attack_Damage = totem_Attack_Damage;
         // Offset in z so the flash sorts apart from the explosion at the same spot.
         flashObject = Instantiate(flashPrefab, transform.position + new Vector3(0, 0, 0.1f), Quaternion.identity);
 
