@@ -106,7 +106,7 @@ public class wcip_Attacker_Behaviour : MonoBehaviour {
 		audioManagerObject.GetComponent<AudioManager>().PlaySingle (audioManagerObject.GetComponent<wcip_AudioList>().clipAttackerShoot);
 
 		//singleAttackerAchievement - Flag It When Two Attackers Shoot
-		if (gameplayManagerObject.GetComponent<wcip_Gameplay_Manager>().singleAttackerID == null) {
+		if (string.IsNullOrEmpty(gameplayManagerObject.GetComponent<wcip_Gameplay_Manager>().singleAttackerID)) {
 			// The first attacker to fire in a tracked period claims singleAttackerID.
 			gameplayManagerObject.GetComponent<wcip_Gameplay_Manager>().singleAttackerID = keyBind;
 		} else {

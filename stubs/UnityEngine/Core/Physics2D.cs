@@ -181,14 +181,17 @@ namespace UnityEngine
             }
 
             HashSet<(Collider2D, Collider2D)> nowTriggers = new HashSet<(Collider2D, Collider2D)>();
-            all.Sort((a, b) => a.bounds.min.x.CompareTo(b.bounds.min.x));
-            for (int i = 0; i < all.Count; i++)
+            // Sweep along x: each collider's box is worked out once a step.
+            Bounds[] boxes = all.ConvertAll(c => c.bounds).ToArray();
+            Collider2D[] sorted = all.ToArray();
+            Array.Sort(boxes, sorted, Comparer<Bounds>.Create((a, b) => a.min.x.CompareTo(b.min.x)));
+            for (int i = 0; i < sorted.Length; i++)
             {
-                Collider2D a = all[i];
-                float maxX = a.bounds.max.x;
-                for (int j = i + 1; j < all.Count && all[j].bounds.min.x < maxX; j++)
+                Collider2D a = sorted[i];
+                float maxX = boxes[i].max.x;
+                for (int j = i + 1; j < sorted.Length && boxes[j].min.x < maxX; j++)
                 {
-                    Collider2D b = all[j];
+                    Collider2D b = sorted[j];
                     Rigidbody2D ra = a.attachedRigidbody, rbb = b.attachedRigidbody;
                     if ((ra == null && rbb == null) || ra == rbb || !Overlap(a, b)) continue;
                     if (a.isTrigger || b.isTrigger) nowTriggers.Add(Key(a, b));
