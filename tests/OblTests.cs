@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>obl_GameScene's jobs: the orbit, the score, the ring's debris and bonuses, the edge achievements, death and reload.</summary>
 public class OblTests
 {
-    public OblTests() { TestGame.Do("release left", "release right"); }
-
     static GameObject Player { get { return TestGame.Tagged("Player"); } }
     static obl_Gameplay_Manager Game { get { return TestGame.Tagged("Managers").GetComponent<obl_Gameplay_Manager>(); } }
     static obl_Debris_Manager Ring { get { return TestGame.Tagged("Managers").GetComponent<obl_Debris_Manager>(); } }

@@ -7,8 +7,6 @@ using Xunit;
 /// <summary>The wcip scenes' jobs: Peace's formation, defender, waves and lives, Broken's glitches, Legion's keyboard attackers.</summary>
 public class WcipTests
 {
-    public WcipTests() { TestGame.Do("release left", "release right"); }
-
     static GameObject Managers { get { return TestGame.Tagged("Managers"); } }
     static wcip_Gameplay_Manager Game { get { return Managers.GetComponent<wcip_Gameplay_Manager>(); } }
     static wcip_Attacker_Manager Formation { get { return TestGame.Tagged("AttackerManager").GetComponent<wcip_Attacker_Manager>(); } }
