@@ -15,16 +15,7 @@ public static class Jam_GameScene_Builder
         room.transform.localScale = new Vector3(12f, 8f, 1f);
         room.AddComponent<Jam_Room_Behaviour>();
 
-        GameObject effect = Kit.Prefab("itemEffect");
-        Kit.Renderer(effect);
-        simpleFade fade = effect.AddComponent<simpleFade>();
-        fade.isFadeActive = true;
-        fade.startingColour = Color.white;
-        fade.targetColour = Color.clear;
-        fade.fadingCurve = Kit.Curve(0f, 1f, 1f, 0f);
-        fade.numberOfLoops = 1;
-        fade.fadeTimeInSeconds = 0.5f;
-        fade.destroyOnCompletion = true;
+        GameObject effect = Kit.Effect("itemEffect");
 
         Vector3[] itemPositions = { new Vector3(-3f, -1f, 0f), new Vector3(-1f, 1.5f, 0f), new Vector3(1.5f, -2f, 0f), new Vector3(3.5f, 1f, 0f) };
         GameObject[] items = new GameObject[itemPositions.Length];

@@ -147,6 +147,22 @@ public static class Kit
         return b;
     }
 
+    /// <summary>An effect prefab that fades out over some seconds and removes itself (simpleFade).</summary>
+    public static GameObject Effect(string name, float seconds = 0.5f, Color? colour = null)
+    {
+        GameObject effect = Prefab(name);
+        Renderer(effect);
+        simpleFade fade = effect.AddComponent<simpleFade>();
+        fade.isFadeActive = true;
+        fade.startingColour = colour ?? Color.white;
+        fade.targetColour = new Color(fade.startingColour.r, fade.startingColour.g, fade.startingColour.b, 0);
+        fade.fadingCurve = Curve(0, 1, 1, 0);
+        fade.numberOfLoops = 1;
+        fade.fadeTimeInSeconds = seconds;
+        fade.destroyOnCompletion = true;
+        return effect;
+    }
+
     /// <summary>A curve through (time, value) pairs, flat at each key.</summary>
     public static AnimationCurve Curve(params float[] timeValue)
     {

@@ -161,15 +161,15 @@ public static class SE_GameScene_Builder
         behaviour.isEnemyActive = true;
         behaviour.enemyMoveSpeed = 3f;
         behaviour.damageOnDirectCollision = 10;
-        GameObject explosion = Effect("ShipExplosion", 0.5f);
+        GameObject explosion = Kit.Effect("ShipExplosion", 0.5f);
         explosion.AddComponent<SE_Explosion_Behaviour>();
         behaviour.explosionPrefab = explosion;
         GameObject damageArea = Kit.Prefab("ShipDamageArea");
         Kit.Circle(damageArea, 1f, true);
         damageArea.AddComponent<SE_Enemy_DeathExplosion_Collision_Behaviour>().damageIfPlayerTouchesExplosion = 5;
         behaviour.explosionCollisionPrefab = damageArea;
-        behaviour.shockwavePrefab = Effect("Shockwave", 0.5f);
-        behaviour.debrisPrefab = Effect("Debris", 1f);
+        behaviour.shockwavePrefab = Kit.Effect("Shockwave", 0.5f);
+        behaviour.debrisPrefab = Kit.Effect("Debris", 1f);
         return ship;
     }
 
@@ -181,7 +181,7 @@ public static class SE_GameScene_Builder
         SE_Enemy_Ground_Behaviour behaviour = obstacle.AddComponent<SE_Enemy_Ground_Behaviour>();
         behaviour.isEnemyActive = true;
         behaviour.enemyMove_Speed_Current = 30f;
-        behaviour.obstacleExplosionPrefab = Effect("ObstacleExplosion", 0.5f);
+        behaviour.obstacleExplosionPrefab = Kit.Effect("ObstacleExplosion", 0.5f);
         behaviour.playerHealthImpactDamage = 20;
         return obstacle;
     }
@@ -193,7 +193,7 @@ public static class SE_GameScene_Builder
         Kit.Circle(bullet, 0.2f, true);
         Kit.Body(bullet);
         SE_Enemy_Bullet_Behaviour behaviour = bullet.AddComponent<SE_Enemy_Bullet_Behaviour>();
-        behaviour.hitPrefab = Effect("BulletHit", 0.3f);
+        behaviour.hitPrefab = Kit.Effect("BulletHit", 0.3f);
         behaviour.enemyBullet_DamageValue = 10;
         behaviour.enemyBulletSpeed = 6f;
         return bullet;
@@ -231,21 +231,5 @@ public static class SE_GameScene_Builder
         behaviour.explosionScaleSpeed = 4f;
         behaviour.explosionRotateSpeed = 2f;
         return explosion;
-    }
-
-    // An effect that fades out over some seconds and removes itself.
-    static GameObject Effect(string name, float seconds)
-    {
-        GameObject effect = Kit.Prefab(name);
-        Kit.Renderer(effect);
-        simpleFade fade = effect.AddComponent<simpleFade>();
-        fade.isFadeActive = true;
-        fade.startingColour = Color.clear;
-        fade.targetColour = Color.white;
-        fade.fadingCurve = AnimationCurve.Linear(0, 0, 1, 1);
-        fade.numberOfLoops = 1;
-        fade.fadeTimeInSeconds = seconds;
-        fade.destroyOnCompletion = true;
-        return effect;
     }
 }

@@ -15,17 +15,7 @@ public static class Ven_GameScene_Builder
         GameObject scoreText = Kit.Text("ScoreText", top.transform, "0").gameObject;
         GameObject chargeBar = Kit.Image("ChargeBar", bottom.transform, default, 0f).gameObject;
 
-        GameObject explosion = Kit.Prefab("AttackerExplosion");
-        Kit.Renderer(explosion, Color.yellow);
-        simpleFade fade = explosion.AddComponent<simpleFade>();
-        fade.isFadeActive = true;
-        fade.isFadingIn = true;
-        fade.startingColour = Color.yellow;
-        fade.targetColour = new Color(1, 1, 0, 0);
-        fade.fadingCurve = Kit.Curve(0, 0, 1, 1);
-        fade.numberOfLoops = 1;
-        fade.fadeTimeInSeconds = 0.5f;
-        fade.destroyOnCompletion = true;
+        GameObject explosion = Kit.Effect("AttackerExplosion", 0.5f, Color.yellow);
 
         GameObject attacker = Kit.Prefab("Attacker", "Attacker");
         Kit.Renderer(attacker, Color.red);

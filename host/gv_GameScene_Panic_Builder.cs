@@ -70,26 +70,9 @@ public static class gv_GameScene_Panic_Builder
         grow.scaleSizeMultiplier = 1.2f;
         grow.destroyOnCompletion = true;
         vb.virusExplosionPrefab = explosion;
-        vb.virusPopEffectPrefab = Effect("pop");
+        vb.virusPopEffectPrefab = Kit.Effect("pop");
         vb.virusPopEffectPrefab.AddComponent<ParticleSystem>();
-        vb.virusSplatEffectPrefab = Effect("splat");
+        vb.virusSplatEffectPrefab = Kit.Effect("splat");
         return virus;
-    }
-
-    /// <summary>A sprite that fades out in half a second, then destroys itself.</summary>
-    static GameObject Effect(string name)
-    {
-        GameObject effect = Kit.Prefab(name);
-        Kit.Renderer(effect);
-        simpleFade fade = effect.AddComponent<simpleFade>();
-        fade.fadeObjectType = simpleFade.FadeObjectType.sprite;
-        fade.isFadeActive = true;
-        fade.startingColour = Color.white;
-        fade.targetColour = Color.clear;
-        fade.fadingCurve = Kit.Curve(0f, 1f, 1f, 0f);
-        fade.numberOfLoops = 1;
-        fade.fadeTimeInSeconds = 0.5f;
-        fade.destroyOnCompletion = true;
-        return effect;
     }
 }

@@ -36,10 +36,10 @@ public static class obl_GameScene_Builder
         dm.debrisSpawnTimer_Reset = 3f;
         dm.bonusSpawnTimer_Reset = 5f;
         dm.debrisPrefab = Orb("Debris");
-        dm.debrisPrefab.AddComponent<obl_Debris_Collision>().playerDeathExplosionPrefab = Effect("deathExplosion", 1f);
+        dm.debrisPrefab.AddComponent<obl_Debris_Collision>().playerDeathExplosionPrefab = Kit.Effect("deathExplosion", 1f);
         dm.bonusPrefab = Orb("Bonus");
         obl_Bonus_Collision bonus = dm.bonusPrefab.AddComponent<obl_Bonus_Collision>();
-        bonus.bonusCollectEffectPrefab = Effect("bonusEffect", 0.5f);
+        bonus.bonusCollectEffectPrefab = Kit.Effect("bonusEffect", 0.5f);
         bonus.gameScoreValue = 10;
 
         Kit.Button("ReloadButton", gm.ReloadScene, canvas.transform, new Vector3(340f, 260f, 0f));
@@ -57,7 +57,7 @@ public static class obl_GameScene_Builder
         obl_Player_Exhaust exhaust = player.AddComponent<obl_Player_Exhaust>();
         exhaust.isExhaustActive = true;
         exhaust.exhaustTimer_Reset = 0.2f;
-        exhaust.exhaustEffectPrefab = Effect("exhaust", 0.5f);
+        exhaust.exhaustEffectPrefab = Kit.Effect("exhaust", 0.5f);
     }
 
     static GameObject Orb(string name)
@@ -66,21 +66,5 @@ public static class obl_GameScene_Builder
         Kit.Renderer(orb);
         Kit.Circle(orb, 0.4f, true);
         return orb;
-    }
-
-    static GameObject Effect(string name, float seconds)
-    {
-        GameObject effect = Kit.Prefab(name);
-        Kit.Renderer(effect);
-        simpleFade fade = effect.AddComponent<simpleFade>();
-        fade.fadeObjectType = simpleFade.FadeObjectType.sprite;
-        fade.isFadeActive = true;
-        fade.startingColour = Color.white;
-        fade.targetColour = Color.clear;
-        fade.fadingCurve = Kit.Curve(0f, 1f, 1f, 0f);
-        fade.numberOfLoops = 1;
-        fade.fadeTimeInSeconds = seconds;
-        fade.destroyOnCompletion = true;
-        return effect;
     }
 }

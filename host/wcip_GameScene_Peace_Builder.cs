@@ -58,7 +58,7 @@ public static class wcip_GameScene_Peace_Builder
 
         wcip_Attacker_Manager am = Kit.Obj("AttackerManager", "AttackerManager").AddComponent<wcip_Attacker_Manager>();
         am.attackerPrefab = AttackerPrefab(attackerSprite);
-        am.attackerSpawnEffectPrefab = Effect("spawnEffect");
+        am.attackerSpawnEffectPrefab = Kit.Effect("spawnEffect");
         am.move_DelayTimer_Min = 0.1f;
         am.move_DelayTimer_Max = 0.6f;
         am.fire_DelayTimer_Min = 0.3f;
@@ -72,8 +72,8 @@ public static class wcip_GameScene_Peace_Builder
         Kit.Box(attacker, 1.5f, 1f, true);
         Flash(attacker, Color.white, Color.yellow);
         wcip_Attacker_Behaviour ab = attacker.AddComponent<wcip_Attacker_Behaviour>();
-        ab.explosionPrefab = Effect("explosion");
-        ab.shockwavePrefab = Effect("shockwave");
+        ab.explosionPrefab = Kit.Effect("explosion");
+        ab.shockwavePrefab = Kit.Effect("shockwave");
         ab.scoreValue = 10;
         ab.legion_FireDelayTimer_Reset = 1f;
         GameObject key = Kit.Child(attacker, "KeyText", new Vector3(0f, 0f, -0.1f));
@@ -106,8 +106,8 @@ public static class wcip_GameScene_Peace_Builder
         db.defender_MoveSpeed = 5f;
         db.defender_MoveDirection = 1f;
         db.fireDelayTimer_Reset = 0.4f;
-        db.explosionPrefab = Effect("explosion");
-        db.shockwavePrefab = Effect("shockwave");
+        db.explosionPrefab = Kit.Effect("explosion");
+        db.shockwavePrefab = Kit.Effect("shockwave");
         db.scoreValue_Hit = 5;
         db.scoreValue_Destroyed = 50;
 
@@ -134,21 +134,5 @@ public static class wcip_GameScene_Peace_Builder
         f.flashColour = flash;
         f.flashDuration = 0.3f;
         return f;
-    }
-
-    static GameObject Effect(string name)
-    {
-        GameObject effect = Kit.Prefab(name);
-        Kit.Renderer(effect);
-        simpleFade fade = effect.AddComponent<simpleFade>();
-        fade.fadeObjectType = simpleFade.FadeObjectType.sprite;
-        fade.isFadeActive = true;
-        fade.startingColour = Color.white;
-        fade.targetColour = Color.clear;
-        fade.fadingCurve = Kit.Curve(0f, 1f, 1f, 0f);
-        fade.numberOfLoops = 1;
-        fade.fadeTimeInSeconds = 0.5f;
-        fade.destroyOnCompletion = true;
-        return effect;
     }
 }
