@@ -6,31 +6,25 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    internal enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
-        public RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
+        internal RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
         internal Vector2 force;
         public bool isKinematic
         {
             get { return bodyType == RigidbodyType2D.Kinematic; }
             set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         }
-        public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
-        {
-            if (mode == ForceMode2D.Impulse) velocity += f / mass; else force += f;
-        }
+        public void AddForce(Vector2 f) { force += f; }
     }
 
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
 
         public Rigidbody2D attachedRigidbody
         {
@@ -41,7 +35,7 @@ namespace UnityEngine
             }
         }
 
-        internal Vector3 Center { get { return transform.TransformPoint(new Vector3(offset.x, offset.y, 0)); } }
+        internal Vector3 Center { get { return transform.position; } }
         internal Vector3 Scale { get { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), 1); } }
         internal virtual bool IsCircle { get { return false; } }
         internal virtual float Radius { get { return 0; } }
@@ -109,7 +103,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static Vector2 gravity = new Vector2(0, -9.81f);
+        static readonly Vector2 gravity = new Vector2(0, -9.81f);
 
         static HashSet<(Collider2D, Collider2D)> triggers = new HashSet<(Collider2D, Collider2D)>();
         static HashSet<(Collider2D, Collider2D)> collisions = new HashSet<(Collider2D, Collider2D)>();
@@ -172,7 +166,7 @@ namespace UnityEngine
                 Rigidbody2D rb = g.GetComponent<Rigidbody2D>();
                 if (rb == null || rb.bodyType == RigidbodyType2D.Static) continue;
                 bool dynamic = rb.bodyType == RigidbodyType2D.Dynamic;
-                if (dynamic) { rb.velocity += (gravity * rb.gravityScale + rb.force / rb.mass) * dt; }
+                if (dynamic) { rb.velocity += (gravity * rb.gravityScale + rb.force) * dt; }
                 rb.force = Vector2.zero;
                 if (rb.velocity.x == 0 && rb.velocity.y == 0) continue;
                 List<Collider2D> own = all.FindAll(c => !c.isTrigger && c.attachedRigidbody == rb);
