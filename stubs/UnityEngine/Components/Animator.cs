@@ -14,7 +14,6 @@ namespace UnityEngine
             trueParameters.Remove(name);
             if (value) trueParameters.Add(name);
         }
-        public bool GetBool(string name) { return trueParameters.Contains(name); }
         public void ResetTrigger(string name) { trueParameters.Remove(name); }
     }
 }

@@ -28,7 +28,7 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Quaternion r = transform.rotation;
-            Vector3 local = new Quaternion(-r.x, -r.y, -r.z, r.w) * (position - transform.position);
+            Vector3 local = Quaternion.Inverse(r) * (position - transform.position);
             return new Vector3((local.x / HalfWidth + 1f) / 2f * Screen.width, (local.y / orthographicSize + 1f) / 2f * Screen.height, local.z);
         }
 

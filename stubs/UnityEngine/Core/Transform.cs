@@ -35,7 +35,7 @@ namespace UnityEngine
         public Quaternion rotation
         {
             get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
-            set { localRotation = parentTransform == null ? value : Inverse(parentTransform.rotation) * value; }
+            set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
@@ -51,11 +51,10 @@ namespace UnityEngine
         internal Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 s = lossyScale;
-            Vector3 v = Inverse(rotation) * (p - position);
+            Vector3 v = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }
         static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
-        static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
