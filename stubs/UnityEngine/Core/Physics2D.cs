@@ -6,31 +6,25 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    internal enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
-        public RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
+        internal RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
         internal Vector2 force;
         public bool isKinematic
         {
             get { return bodyType == RigidbodyType2D.Kinematic; }
             set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         }
-        public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
-        {
-            if (mode == ForceMode2D.Impulse) velocity += f / mass; else force += f;
-        }
+        public void AddForce(Vector2 f) { force += f; }
     }
 
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
 
         public Rigidbody2D attachedRigidbody
         {
@@ -41,7 +35,7 @@ namespace UnityEngine
             }
         }
 
-        internal Vector3 Center { get { return transform.TransformPoint(new Vector3(offset.x, offset.y, 0)); } }
+        internal Vector3 Center { get { return transform.position; } }
         internal Vector3 Scale { get { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), 1); } }
         internal virtual bool IsCircle { get { return false; } }
         internal virtual float Radius { get { return 0; } }
@@ -109,7 +103,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static Vector2 gravity = new Vector2(0, -9.81f);
+        static readonly Vector2 gravity = new Vector2(0, -9.81f);
 
         static HashSet<(Collider2D, Collider2D)> triggers = new HashSet<(Collider2D, Collider2D)>();
         static HashSet<(Collider2D, Collider2D)> collisions = new HashSet<(Collider2D, Collider2D)>();
@@ -172,7 +166,7 @@ namespace UnityEngine
                 Rigidbody2D rb = g.GetComponent<Rigidbody2D>();
                 if (rb == null || rb.bodyType == RigidbodyType2D.Static) continue;
                 bool dynamic = rb.bodyType == RigidbodyType2D.Dynamic;
-                if (dynamic) { rb.velocity += (gravity * rb.gravityScale + rb.force / rb.mass) * dt; }
+                if (dynamic) { rb.velocity += (gravity * rb.gravityScale + rb.force) * dt; }
                 rb.force = Vector2.zero;
                 if (rb.velocity.x == 0 && rb.velocity.y == 0) continue;
                 List<Collider2D> own = all.FindAll(c => !c.isTrigger && c.attachedRigidbody == rb);
@@ -181,14 +175,17 @@ namespace UnityEngine
             }
 
             HashSet<(Collider2D, Collider2D)> nowTriggers = new HashSet<(Collider2D, Collider2D)>();
-            all.Sort((a, b) => a.bounds.min.x.CompareTo(b.bounds.min.x));
-            for (int i = 0; i < all.Count; i++)
+            // Sweep along x: each collider's box is worked out once a step.
+            Bounds[] boxes = all.ConvertAll(c => c.bounds).ToArray();
+            Collider2D[] sorted = all.ToArray();
+            Array.Sort(boxes, sorted, Comparer<Bounds>.Create((a, b) => a.min.x.CompareTo(b.min.x)));
+            for (int i = 0; i < sorted.Length; i++)
             {
-                Collider2D a = all[i];
-                float maxX = a.bounds.max.x;
-                for (int j = i + 1; j < all.Count && all[j].bounds.min.x < maxX; j++)
+                Collider2D a = sorted[i];
+                float maxX = boxes[i].max.x;
+                for (int j = i + 1; j < sorted.Length && boxes[j].min.x < maxX; j++)
                 {
-                    Collider2D b = all[j];
+                    Collider2D b = sorted[j];
                     Rigidbody2D ra = a.attachedRigidbody, rbb = b.attachedRigidbody;
                     if ((ra == null && rbb == null) || ra == rbb || !Overlap(a, b)) continue;
                     if (a.isTrigger || b.isTrigger) nowTriggers.Add(Key(a, b));
