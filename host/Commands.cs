@@ -75,12 +75,12 @@ public static class Commands
             text.Append("  " + g.name + " (" + p.x.ToString("0.##", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.##", CultureInfo.InvariantCulture) + ")");
             Text t = g.GetComponent<Text>();
             TextMesh tm = g.GetComponent<TextMesh>();
-            if (t != null) text.Append(" text=\"" + t.text + "\"");
+            if (t != null) text.Append(" text=\"" + t.text + "\"" + (t.enabled ? "" : " hidden"));
             if (tm != null) text.Append(" text=\"" + tm.text + "\"");
             SpriteRenderer sr = g.GetComponent<SpriteRenderer>();
             Image im = g.GetComponent<Image>();
             if (sr != null) text.Append(" sprite=" + (sr.sprite == null ? "none" : sr.sprite.name) + " colour=" + sr.color + (sr.enabled ? "" : " hidden"));
-            if (im != null) text.Append(" image=" + (im.sprite == null ? "none" : im.sprite.name) + " colour=" + im.color + (im.fillAmount < 1 ? " fill=" + im.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : ""));
+            if (im != null) text.Append(" image=" + (im.sprite == null ? "none" : im.sprite.name) + " colour=" + im.color + (im.fillAmount < 1 ? " fill=" + im.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : "") + (im.enabled ? "" : " hidden"));
             text.Append("\n");
         }
         return text.ToString();
