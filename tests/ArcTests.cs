@@ -16,7 +16,7 @@ public class ArcTests
     static float Alpha(string name) { return TestGame.Find(name).GetComponent<Image>().color.a; }
 
     [Fact]
-    public void Keys_MoveThePlayer_AndTheCameraFollows()
+    public void Keys_move_the_player_and_the_camera_follows()
     {
         TestGame.Load("Arc_GameScene");
         TestGame.Do("hold d", "wait 0.5", "release d", "hold up", "wait 0.5", "release up", "wait 0.5");
@@ -26,7 +26,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void NumberKeys_AndIconClicks_PickASpell_ZeroClears()
+    public void Number_keys_and_icon_clicks_pick_a_spell_and_zero_clears()
     {
         TestGame.Load("Arc_GameScene");
         Arc_Spell_Selector selector = TestGame.Tagged("SpellManager").GetComponent<Arc_Spell_Selector>();
@@ -41,7 +41,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void Fireball_CastsAtThePointer_SpendsMana_AndDamagesWhatItHits()
+    public void Fireball_casts_at_the_pointer_spends_mana_and_damages_what_it_hits()
     {
         TestGame.Load("Arc_GameScene");
         TestGame.Do("wait 1.2");
@@ -58,7 +58,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void Totem_PlacedAtThePlayer_ExplodesWithItsManagersDamage()
+    public void Totem_placed_at_the_player_explodes_with_its_managers_damage()
     {
         TestGame.Load("Arc_GameScene");
         TestGame.Do("hold right", "wait 0.7", "release right", "wait 0.3", "tap 2");
@@ -71,7 +71,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void Totem_ExplodesAtOnce_WhenAnEnemyTouchesIt()
+    public void Totem_explodes_at_once_when_an_enemy_touches_it()
     {
         TestGame.Load("Arc_GameScene");
         TestGame.Do("hold right", "wait 0.7", "release right", "wait 0.3", "tap 2", "click 0", "wait 0.1");
@@ -82,7 +82,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void Mana_ComesBack_FasterInATemple()
+    public void Mana_comes_back_faster_in_a_temple()
     {
         TestGame.Load("Arc_GameScene");
         TestGame.Do("wait 0.05");
@@ -97,7 +97,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void Zones_SpawnEveryEnemy_SentinelsHurt_AKillDropsXPAndShakes()
+    public void Zones_spawn_every_enemy_sentinels_hurt_and_a_kill_drops_XP_and_shakes()
     {
         TestGame.Load("Arc_GameScene");
         TestGame.Do("wait 0.05");
@@ -116,7 +116,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void XP_FillsTheBar_AndALevelUpUnlocksSpellsPlotsAndZones()
+    public void XP_fills_the_bar_and_a_level_up_unlocks_spells_plots_and_zones()
     {
         TestGame.Load("Arc_GameScene");
         TestGame.Do("hold right", "wait 0.3", "release right", "wait 0.5");
@@ -134,7 +134,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void Plots_RaiseTowerCampfireAndCauldron_ThroughTheActionPanel()
+    public void Plots_raise_tower_campfire_and_cauldron_through_the_action_panel()
     {
         TestGame.Load("Arc_GameScene");
         TestGame.Do("hold right", "wait 1.2", "release right", "wait 1");
@@ -163,7 +163,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void BreakingEveryWall_Wins_DeathLoses_RestartGoesToTheMenu()
+    public void Breaking_every_wall_wins_death_loses_and_restart_goes_to_the_menu()
     {
         TestGame.Load("Arc_GameScene");
         Zone("EastZone").is_EnemyZone_Active = true;
@@ -193,7 +193,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void Casting_DoesNothing_WhenLocked_OrShortOfMana()
+    public void Casting_does_nothing_when_locked_or_short_of_mana()
     {
         TestGame.Load("Arc_GameScene");
         TestGame.Do("tap 2", "click 0", "wait 1.1", "click 0");
@@ -205,7 +205,7 @@ public class ArcTests
     }
 
     [Fact]
-    public void HelpPanel_Slides_OnlyWhileTheHUDIsStill()
+    public void Help_panel_slides_only_while_the_HUD_is_still()
     {
         TestGame.Load("Arc_GameScene");
         TestGame.Tagged("Managers").GetComponent<Arc_UI_Manager>().isHUDshaking = true;

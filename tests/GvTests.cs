@@ -23,7 +23,7 @@ public class GvTests
     }
 
     [Fact]
-    public void VirusesStandInAGridOrDropInAndTwitch()
+    public void Viruses_stand_in_a_grid_or_drop_in_and_twitch()
     {
         TestGame.Load("gv_GameScene_Panic");
         TestGame.Do("wait 0.1");
@@ -44,7 +44,7 @@ public class GvTests
     }
 
     [Fact]
-    public void MutationTicksRaiseARandomVirusAndShortenTheInterval()
+    public void Mutation_ticks_raise_a_random_virus_and_shorten_the_interval()
     {
         TestGame.Load("gv_GameScene_Panic");
         Managers<gv_VirusManager>().virusMutationTimerStart = 1f;
@@ -57,7 +57,7 @@ public class GvTests
     }
 
     [Fact]
-    public void ClickingAMutatedVirusPopsItBack()
+    public void Clicking_a_mutated_virus_pops_it_back()
     {
         TestGame.Load("gv_GameScene_Panic");
         TestGame.Do("wait 0.1");
@@ -86,7 +86,7 @@ public class GvTests
     }
 
     [Fact]
-    public void FourFullyEvolvedVirusesReportTheAchievement()
+    public void Four_fully_evolved_viruses_report_the_achievement()
     {
         TestGame.Load("gv_GameScene_Panic");
         TestGame.Do("wait 0.1");
@@ -99,7 +99,7 @@ public class GvTests
     }
 
     [Fact]
-    public void AFullyEvolvedVirusBurstsAndEndsTheGame()
+    public void A_fully_evolved_virus_bursts_and_ends_the_game()
     {
         TestGame.Load("gv_GameScene_Panic");
         TestGame.Do("wait 1");

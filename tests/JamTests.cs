@@ -29,7 +29,7 @@ public class JamTests
     }
 
     [Fact]
-    public void TheBlockerLiftsAndFallsOnItsTimers()
+    public void The_blocker_lifts_and_falls_on_its_timers()
     {
         TestGame.Load("Jam_GameScene");
         Assert.True(Shown(Room.viewBlockerObject));
@@ -44,7 +44,7 @@ public class JamTests
     }
 
     [Fact]
-    public void ClickingTheVisibleItemScores()
+    public void Clicking_the_visible_item_scores()
     {
         TestGame.Load("Jam_GameScene");
         TestGame.Do("wait 0.5");
@@ -68,7 +68,7 @@ public class JamTests
     }
 
     [Fact]
-    public void AMissBringsTheNextSpectreWithALouderSound()
+    public void A_miss_brings_the_next_spectre_with_a_louder_sound()
     {
         TestGame.Load("Jam_GameScene");
         WaitForThreat(1);
@@ -85,7 +85,7 @@ public class JamTests
     }
 
     [Fact]
-    public void TheLastSpectreEndsTheGame()
+    public void The_last_spectre_ends_the_game()
     {
         TestGame.Load("Jam_GameScene");
         while (Game.isPlayerAlive) Engine.Step();
@@ -101,7 +101,7 @@ public class JamTests
     }
 
     [Fact]
-    public void TheClockTicksOnItsInterval()
+    public void The_clock_ticks_on_its_interval()
     {
         TestGame.Load("Jam_GameScene");
         AudioClip tick = TestGame.Tagged("AudioManager").GetComponent<Jam_AudioList>().clipTicking;

@@ -18,7 +18,7 @@ public class LnTests
     }
 
     [Fact]
-    public void Start_FirstButtonAppears_WallsDropAndSlide()
+    public void Start_first_button_appears_and_walls_drop_and_slide()
     {
         TestGame.Load("ln_GameScene");
         TestGame.Do("wait 0.5");
@@ -36,7 +36,7 @@ public class LnTests
     }
 
     [Fact]
-    public void FireButton_BreaksMatchingWall_ScoresAndRaisesMultiplier()
+    public void A_fire_button_breaks_the_matching_wall_scores_and_raises_the_multiplier()
     {
         TestGame.Load("ln_GameScene");
         TestGame.Do("wait 5");
@@ -57,7 +57,7 @@ public class LnTests
     }
 
     [Fact]
-    public void WrongColourMissile_FlashesWall_MultiplierBackToOne()
+    public void A_wrong_colour_missile_flashes_the_wall_and_the_multiplier_drops_to_one()
     {
         TestGame.Load("ln_GameScene");
         TestGame.Do("wait 1.5");
@@ -74,7 +74,7 @@ public class LnTests
     }
 
     [Fact]
-    public void EnoughWallsBroken_LevelUp_NewButton_FasterWalls_Achievements()
+    public void Enough_walls_broken_level_up_with_a_new_button_and_faster_walls()
     {
         TestGame.Load("ln_GameScene");
         TestGame.Do("wait 1.5");
@@ -97,7 +97,7 @@ public class LnTests
     }
 
     [Fact]
-    public void WallReachesPlayer_DeathExplosion_HudHides_ResultsGetScore()
+    public void A_wall_reaching_the_player_explodes_it_hides_the_HUD_and_results_get_the_score()
     {
         TestGame.Load("ln_GameScene");
         Gm.gameScore = 120;
@@ -113,7 +113,7 @@ public class LnTests
     }
 
     [Fact]
-    public void StartAndContinueButtons_LoadGameAndMenu()
+    public void Start_and_continue_buttons_load_the_game_and_the_menu()
     {
         TestGame.Load("ln_GameScene");
         TestGame.Do("button StartButton");
@@ -124,7 +124,7 @@ public class LnTests
     }
 
     [Fact]
-    public void ButtonNotYetAppeared_DoesNothing()
+    public void A_button_not_yet_appeared_does_nothing()
     {
         TestGame.Load("ln_GameScene");
         TestGame.Do("wait 1.5");

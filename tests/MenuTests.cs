@@ -17,7 +17,7 @@ public class MenuTests
     static void InsertTape0() { Click(Eject); Drag(Tape0, Slot); Click(Eject); }
 
     [Fact]
-    public void Job1_DragCassetteOntoOpenDeck()
+    public void Dragging_a_cassette_onto_the_open_deck_snaps_it_in()
     {
         TestGame.Load("Menu_Scene");
         PlayerPrefs.SetInt("TapePosition0", 40);
@@ -37,7 +37,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job2_EjectOnlyWhileStoppedAndButtonsNeedTapeAndClosedLid()
+    public void Eject_only_while_stopped_and_buttons_need_a_tape_and_a_closed_lid()
     {
         TestGame.Load("Menu_Scene");
         Click(Play);
@@ -59,7 +59,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job3_PlayRewindForwardStopAndCounterLimits()
+    public void Play_rewind_forward_stop_and_the_counter_limits()
     {
         TestGame.Load("Menu_Scene");
         PlayerPrefs.SetInt("TapePosition0", 250);
@@ -97,7 +97,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job4_PlayOnMarkLoadsTheGameAndSavesEveryTape()
+    public void Play_on_a_mark_loads_the_game_and_saves_every_tape()
     {
         PlayToFirstMark();
         Assert.Equal("Ven_GameScene", Deck.loadingScreenObject.GetComponent<menu_LoadingScreen>().loadingline_ParentObject.GetComponent<UnityEngine.UI.Image>().sprite.name);
@@ -112,7 +112,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job5_SkipButtonLoadsAtOnce()
+    public void The_skip_button_loads_at_once()
     {
         PlayToFirstMark();
         TestGame.Do("button SkipButton");
@@ -120,7 +120,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job6_InstantLoadSpriteAndLevelLoaderButton()
+    public void The_instant_load_sprite_and_the_level_loader_button_load_their_scenes()
     {
         TestGame.Load("Menu_Scene");
         Click("-5.5 4");
@@ -131,7 +131,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void TapeTakenOutOfTheDeckNoLongerFollowsIt()
+    public void A_tape_taken_out_of_the_deck_no_longer_follows_it()
     {
         TestGame.Load("Menu_Scene");
         InsertTape0();

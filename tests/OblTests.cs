@@ -14,7 +14,7 @@ public class OblTests
     static GameObject[] Named(string name) { return Engine.SceneObjects.Where(g => g.name == name).ToArray(); }
 
     [Fact]
-    public void Job1_OrbitSpeedsUpAndArrowsChangeRadiusWithinLimits()
+    public void The_orbit_speeds_up_and_arrows_change_the_radius_within_limits()
     {
         TestGame.Load("obl_GameScene");
         TestGame.Do("hold left", "wait 0.1");
@@ -34,7 +34,7 @@ public class OblTests
     }
 
     [Fact]
-    public void Job2_ScoreTicksFasterCloserIn()
+    public void The_score_ticks_faster_closer_in()
     {
         TestGame.Load("obl_GameScene");
         TestGame.Do("hold left", "wait 4");
@@ -48,7 +48,7 @@ public class OblTests
     }
 
     [Fact]
-    public void Job3_DebrisAndBonusesAppearOnTheRingFasterOverTime()
+    public void Debris_and_bonuses_appear_on_the_ring_faster_over_time()
     {
         TestGame.Load("obl_GameScene");
         Ring.timeToScaleThroughDifficulty_Max = 6f;
@@ -64,7 +64,7 @@ public class OblTests
     }
 
     [Fact]
-    public void Job4_BonusAddsItsValueWithEffectAndAchievement1()
+    public void A_bonus_adds_its_value_with_an_effect_and_achievement_1()
     {
         TestGame.Load("obl_GameScene");
         TestGame.Do("wait 0.5");
@@ -77,7 +77,7 @@ public class OblTests
     }
 
     [Fact]
-    public void Job5_SevenSecondsAtAnEdgeReport8Or9()
+    public void Seven_seconds_at_an_edge_report_8_or_9()
     {
         TestGame.Load("obl_GameScene");
         TestGame.Do("hold left", "wait 7.5");
@@ -91,7 +91,7 @@ public class OblTests
     }
 
     [Fact]
-    public void Job6_DebrisKillsSpinsTheCameraAndShowsResults()
+    public void Debris_kills_spins_the_camera_and_shows_the_results()
     {
         TestGame.Load("obl_GameScene");
         TestGame.Do("wait 1");
@@ -114,7 +114,7 @@ public class OblTests
     }
 
     [Fact]
-    public void Job7_ReloadButtonRestartsTheScene()
+    public void The_reload_button_restarts_the_scene()
     {
         TestGame.Load("obl_GameScene");
         TestGame.Do("wait 2", "button ReloadButton");

@@ -8,7 +8,7 @@ public class ResultsTests
     static string Text(string name) { return TestGame.Find(name).GetComponent<Text>().text; }
 
     [Fact]
-    public void Job7_GameEndShowsResultsAndKeepsTheRecord()
+    public void A_game_end_shows_the_results_and_keeps_the_record()
     {
         TestGame.Load("ln_GameScene");
         new GameObject("Managers").AddComponent<endGame_Actions>().Trigger_EndGame_Actions(250, 30);
@@ -31,7 +31,7 @@ public class ResultsTests
     }
 
     [Fact]
-    public void Job8_ReloadBackAndRecordFlashing()
+    public void Reload_back_and_the_record_flashing()
     {
         TestGame.Load("Results_Scene");
         PlayerPrefs.SetInt("SelectedGame", 12);

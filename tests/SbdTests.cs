@@ -16,7 +16,7 @@ public class SbdTests
     }
 
     [Fact]
-    public void ClickDropsABombThatFallsAndAMissCostsNothing()
+    public void A_click_drops_a_bomb_that_falls_and_a_miss_costs_nothing()
     {
         TestGame.Load("sbd_GameScene");
         TestGame.Do("mouse 4 0", "click 0");
@@ -34,7 +34,7 @@ public class SbdTests
     }
 
     [Fact]
-    public void FlowersComeFromTheRightAndMinesFromTheLeftAndLeave()
+    public void Flowers_come_from_the_right_and_mines_from_the_left_and_leave()
     {
         TestGame.Load("sbd_GameScene");
         TestGame.Do("wait 3.1");
@@ -56,7 +56,7 @@ public class SbdTests
     }
 
     [Fact]
-    public void ABombOnAFlowerScoresRisesBouncesAndFlashes()
+    public void A_bomb_on_a_flower_scores_rises_bounces_and_flashes()
     {
         TestGame.Load("sbd_GameScene");
         TestGame.Do("wait 0.1");
@@ -75,7 +75,7 @@ public class SbdTests
     }
 
     [Fact]
-    public void ABombOnAMineCostsTimeFlashesTheBarAndLosesThePerfectGame()
+    public void A_bomb_on_a_mine_costs_time_flashes_the_bar_and_loses_the_perfect_game()
     {
         TestGame.Load("sbd_GameScene");
         TestGame.Do("wait 0.1");
@@ -89,7 +89,7 @@ public class SbdTests
     }
 
     [Fact]
-    public void TheTimerBarRunsOutAndResultsShowTheScoreWithAchievements()
+    public void The_timer_bar_runs_out_and_the_results_show_the_score_with_achievements()
     {
         TestGame.Load("sbd_GameScene");
         TestGame.Do("wait 6");

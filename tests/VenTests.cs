@@ -13,7 +13,7 @@ public class VenTests
     }
 
     [Fact]
-    public void HoldLeftOrRightTurnsTheDefender()
+    public void Holding_left_or_right_turns_the_defender()
     {
         TestGame.Load("Ven_GameScene");
         Transform defender = TestGame.Tagged("Defender").transform;
@@ -25,7 +25,7 @@ public class VenTests
     }
 
     [Fact]
-    public void CtrlFiresAlongTheFacingAndOverchargeLocksFiring()
+    public void Ctrl_fires_along_the_facing_and_overcharge_locks_firing()
     {
         TestGame.Load("Ven_GameScene");
         Image bar = TestGame.Find("ChargeBar").GetComponent<Image>();
@@ -47,7 +47,7 @@ public class VenTests
     }
 
     [Fact]
-    public void WavesArriveOnTheTimerAndOnYAndHeadForTheCentre()
+    public void Waves_arrive_on_the_timer_and_on_y_and_head_for_the_centre()
     {
         TestGame.Load("Ven_GameScene");
         TestGame.Tagged("Managers").GetComponent<Ven_Attacker_Manager>().attacker_SpawnTimer_Reset = 1f;
@@ -67,7 +67,7 @@ public class VenTests
     }
 
     [Fact]
-    public void ABulletOnAnAttackerScoresExplodesAndShakesTheUI()
+    public void A_bullet_on_an_attacker_scores_explodes_and_shakes_the_UI()
     {
         TestGame.Load("Ven_GameScene");
         TestGame.Do("tap y");
@@ -86,7 +86,7 @@ public class VenTests
     }
 
     [Fact]
-    public void AnAttackerOnTheDefenderEndsTheGameInResults()
+    public void An_attacker_on_the_defender_ends_the_game_in_the_results()
     {
         TestGame.Load("Ven_GameScene");
         TestGame.Tagged("Managers").GetComponent<Ven_Attacker_Manager>().attacker_SpawnRadius = 3f;

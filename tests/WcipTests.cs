@@ -26,7 +26,7 @@ public class WcipTests
     }
 
     [Fact]
-    public void Job1_Peace_FormationStepsDropsSpeedsUpAndFires()
+    public void Peace_the_formation_steps_drops_speeds_up_and_fires()
     {
         TestGame.Load("wcip_GameScene_Peace");
         TestGame.Do("wait 6");
@@ -50,7 +50,7 @@ public class WcipTests
     }
 
     [Fact]
-    public void Job2_Peace_DefenderMovesAndShootsWithCooldown()
+    public void Peace_the_defender_moves_and_shoots_with_a_cooldown()
     {
         TestGame.Load("wcip_GameScene_Peace");
         TestGame.Do("wait 7", "tap left ctrl", "tap left ctrl");
@@ -66,7 +66,7 @@ public class WcipTests
     }
 
     [Fact]
-    public void Job3_Peace_ClearedFormationBringsNoticeAndAFasterWave()
+    public void Peace_a_cleared_formation_brings_the_notice_and_a_faster_wave()
     {
         TestGame.Load("wcip_GameScene_Peace");
         TestGame.Do("wait 6.1");
@@ -86,7 +86,7 @@ public class WcipTests
     }
 
     [Fact]
-    public void Job4_Peace_HitsCostLivesThenResults()
+    public void Peace_hits_cost_lives_then_the_results_follow()
     {
         TestGame.Load("wcip_GameScene_Peace");
         TestGame.Do("wait 1");
@@ -109,7 +109,7 @@ public class WcipTests
     }
 
     [Fact]
-    public void Job5_Broken_GlitchesFrom10sAndTTogglesTheDefender()
+    public void Broken_glitches_from_10_s_and_t_toggles_the_defender()
     {
         TestGame.Load("wcip_GameScene_Broken");
         Engine.Step();
@@ -139,7 +139,7 @@ public class WcipTests
     }
 
     [Fact]
-    public void Job6_Legion_KeysFireAttackersAtAIDefendersWaveByWave()
+    public void Legion_keys_fire_attackers_at_defenders_the_game_flies_wave_by_wave()
     {
         TestGame.Load("wcip_GameScene_Legion");
         Engine.Step();

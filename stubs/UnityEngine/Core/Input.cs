@@ -28,6 +28,8 @@ namespace UnityEngine
             return axes[axisName];
         }
 
+        internal static void ResetAxes() { axes.Clear(); }
+
         static void Advance(string axis, KeyCode pos, KeyCode altPos, KeyCode neg, KeyCode altNeg)
         {
             axes.TryGetValue(axis, out float value);
