@@ -26,6 +26,11 @@ public static class Menu_Scene_Builder
         menu_InstantLoad_Button instantLoad = instant.AddComponent<menu_InstantLoad_Button>();
         instantLoad.buildLevelID = 18;
         instantLoad.tint_LimitedEditions = new[] { Color.white };
+        simple_FloatAbout floating = instant.AddComponent<simple_FloatAbout>();
+        floating.isFloatAboutActive = true;
+        floating.newPositionTimerReset = 1f;
+        floating.floatAboutSpeed = 2f;
+        floating.distanceMultiplier = 1f;
 
         menu_LevelLoader loader = Kit.Obj("LevelLoader").AddComponent<menu_LevelLoader>();
         Kit.Button("LevelLoaderButton", () => loader.LoadLevel(17), null, new Vector3(-300, 250, 0));
