@@ -263,7 +263,7 @@ public static class ln_GameScene_Builder
         eye.AddComponent<ln_Eye_Behaviour>().eyeMoveSpeed = 2f;
         GameObject iris = Kit.Prefab("Iris");
         Kit.Renderer(iris, Color.black);
-        iris.AddComponent<ln_Iris_Behaviour>().irisMoveSpeed = 4f;
+        iris.AddComponent<ln_Iris_Behaviour>().eyeMoveSpeed = 4f;
         ln_Eye_Controller eyes = Kit.Obj("EyeController").AddComponent<ln_Eye_Controller>();
         eyes.spawnPosition = new Vector3(0, 3, 7);
         eyes.eyeMoveTimerReset = 2f;
