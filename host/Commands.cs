@@ -38,7 +38,7 @@ public static class Commands
             case "button": ClickButton(arg); break;
             case "show": Engine.Output.Write(Show()); break;
             case "scene": Engine.LoadScene(arg); break;
-            default: Engine.Output.WriteLine("Unknown command: " + line); break;
+            default: Console.Error.WriteLine("Unknown command: " + line); break;
         }
         return true;
     }
@@ -53,7 +53,7 @@ public static class Commands
             Engine.Step();
             return;
         }
-        Engine.Output.WriteLine("No active button named " + name);
+        Console.Error.WriteLine("No active button named " + name);
     }
 
     /// <summary>The active scene, then each active object in the camera's view or on a canvas.</summary>
@@ -75,8 +75,8 @@ public static class Commands
             text.Append("  " + g.name + " (" + p.x.ToString("0.##", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.##", CultureInfo.InvariantCulture) + ")");
             Text t = g.GetComponent<Text>();
             TextMesh tm = g.GetComponent<TextMesh>();
-            if (t != null) text.Append(" text=\"" + t.text + "\"" + (t.enabled ? "" : " hidden"));
-            if (tm != null) text.Append(" text=\"" + tm.text + "\"");
+            if (t != null) text.Append(" text=\"" + t.text + "\" colour=" + t.color + (t.enabled ? "" : " hidden"));
+            if (tm != null) text.Append(" text=\"" + tm.text + "\"" + (g.GetComponent<MeshRenderer>() is MeshRenderer mr && !mr.enabled ? " hidden" : ""));
             SpriteRenderer sr = g.GetComponent<SpriteRenderer>();
             Image im = g.GetComponent<Image>();
             if (sr != null) text.Append(" sprite=" + (sr.sprite == null ? "none" : sr.sprite.name) + " colour=" + sr.color + (sr.enabled ? "" : " hidden"));

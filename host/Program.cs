@@ -10,12 +10,12 @@ public static class Program
     public static void Main(string[] args)
     {
         BuildList.Register();
-        Engine.LoadScene(args.Length > 0 ? args[0] : "Menu_Scene");
-        string line;
-        while ((line = Console.ReadLine()) != null)
+        string line = "scene " + (args.Length > 0 ? args[0] : "Menu_Scene");
+        do
         {
             try { if (!Commands.Execute(line)) break; }
-            catch (Exception e) { Console.WriteLine("Error: " + e.Message); }
+            catch (Exception e) { Console.Error.WriteLine("Error: " + e.Message); }
         }
+        while ((line = Console.ReadLine()) != null);
     }
 }

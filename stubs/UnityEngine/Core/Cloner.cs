@@ -15,18 +15,15 @@ namespace UnityEngine
         static readonly Assembly engine = typeof(Object).Assembly;
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
         {
-            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null) return (Object)Copy(original, new Dictionary<object, object>(ReferenceEqualityComparer.Instance), true);
-
+            GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<KeyValuePair<Component, Component>>();
             GameObject copy = CopyTree(source, null, map, pairs);
             copy.name = source.name + "(Clone)";
             foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
 
-            if (parent != null) copy.transform.SetParent(parent, position.HasValue);
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             Engine.Instantiated(copy);
@@ -63,13 +60,19 @@ namespace UnityEngine
             return f.DeclaringType == typeof(Object) || f.DeclaringType == typeof(Component) || f.DeclaringType == typeof(MonoBehaviour);
         }
 
+        // A script's own serialised fields, and whether it is enabled.
+        static bool Kept(FieldInfo f, bool all)
+        {
+            return !Skipped(f) && (all || f.DeclaringType == typeof(Behaviour) || Serialised(f));
+        }
+
         static void CopyFields(object source, object target, Dictionary<object, object> map)
         {
             bool all = source.GetType().Assembly == engine;
             for (Type t = source.GetType(); t != null && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (Skipped(f) || (!all && !Serialised(f))) continue;
+                    if (!Kept(f, all)) continue;
                     f.SetValue(target, Copy(f.GetValue(source), map, all));
                 }
         }

@@ -9,15 +9,12 @@ namespace UnityEngine
     {
         internal List<Component> components = new List<Component>();
         internal bool isAsset;
-        internal int sceneGeneration;
         bool selfActive = true;
 
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] componentTypes)
         {
             this.name = name;
@@ -51,25 +48,14 @@ namespace UnityEngine
         internal void SetActiveQuietly(bool value) { selfActive = value; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type)
+        Component AddComponent(Type type)
         {
-            if (type == typeof(RectTransform) || type == typeof(Transform))
-            {
-                if (type == typeof(Transform) || transform is RectTransform) return transform;
-                Transform old = transform;
-                RectTransform rt = new RectTransform { owner = this, localPosition = old.localPosition, localRotation = old.localRotation, localScale = old.localScale };
-                rt.parentTransform = old.parentTransform;
-                if (old.parentTransform != null) old.parentTransform.children[old.parentTransform.children.IndexOf(old)] = rt;
-                foreach (Transform c in old.children) { rt.children.Add(c); c.parentTransform = rt; }
-                components[0] = rt;
-                return rt;
-            }
-            Component c2 = (Component)Activator.CreateInstance(type);
-            c2.owner = this;
-            Cloner.FillSerialised(c2);
-            components.Add(c2);
-            Engine.ComponentAdded(c2);
-            return c2;
+            Component component = (Component)Activator.CreateInstance(type);
+            component.owner = this;
+            Cloner.FillSerialised(component);
+            components.Add(component);
+            Engine.ComponentAdded(component);
+            return component;
         }
 
         public T GetComponent<T>()

@@ -9,7 +9,6 @@ namespace UnityEngine
     public static class Input
     {
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        static float axesTime;
 
         public static Vector3 mousePosition { get { return Engine.mousePosition; } }
 
@@ -22,13 +21,18 @@ namespace UnityEngine
 
         public static float GetAxis(string axisName)
         {
-            // Each axis moves toward the held direction once per frame.
-            if (axesTime != Engine.time) { axesTime = Engine.time; Advance("Horizontal", KeyCode.RightArrow, KeyCode.D, KeyCode.LeftArrow, KeyCode.A); Advance("Vertical", KeyCode.UpArrow, KeyCode.W, KeyCode.DownArrow, KeyCode.S); }
             if (!axes.ContainsKey(axisName)) throw new ArgumentException("Input Axis " + axisName + " is not setup.");
             return axes[axisName];
         }
 
         internal static void ResetAxes() { axes.Clear(); }
+
+        // Each axis moves toward the held direction once a frame, read or not.
+        internal static void AdvanceAxes()
+        {
+            Advance("Horizontal", KeyCode.RightArrow, KeyCode.D, KeyCode.LeftArrow, KeyCode.A);
+            Advance("Vertical", KeyCode.UpArrow, KeyCode.W, KeyCode.DownArrow, KeyCode.S);
+        }
 
         static void Advance(string axis, KeyCode pos, KeyCode altPos, KeyCode neg, KeyCode altNeg)
         {

@@ -6,19 +6,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    internal enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
-        internal RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
+        public bool isKinematic;
         internal Vector2 force;
-        public bool isKinematic
-        {
-            get { return bodyType == RigidbodyType2D.Kinematic; }
-            set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
-        }
         public void AddForce(Vector2 f) { force += f; }
     }
 
@@ -35,7 +29,7 @@ namespace UnityEngine
             }
         }
 
-        internal Vector3 Center { get { return transform.position; } }
+        internal virtual Vector3 Center { get { return transform.position; } }
         internal Vector3 Scale { get { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), 1); } }
         internal virtual bool IsCircle { get { return false; } }
         internal virtual float Radius { get { return 0; } }
@@ -73,23 +67,22 @@ namespace UnityEngine
     public class PolygonCollider2D : Collider2D
     {
         public Vector2[] points = { new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f) };
-        internal override Vector2 LocalSize
+        internal override Vector2 LocalSize { get { Bounds b = PointBounds(); return new Vector2(b.extents.x * 2, b.extents.y * 2); } }
+        internal override Vector3 Center { get { return transform.TransformPoint(PointBounds().center); } }
+
+        Bounds PointBounds()
         {
-            get
-            {
-                float minX = 0, maxX = 0, minY = 0, maxY = 0;
-                foreach (Vector2 p in points) { minX = Math.Min(minX, p.x); maxX = Math.Max(maxX, p.x); minY = Math.Min(minY, p.y); maxY = Math.Max(maxY, p.y); }
-                return new Vector2(maxX - minX, maxY - minY);
-            }
+            Vector2 min = points[0], max = points[0];
+            foreach (Vector2 p in points) { min = new Vector2(Math.Min(min.x, p.x), Math.Min(min.y, p.y)); max = new Vector2(Math.Max(max.x, p.x), Math.Max(max.y, p.y)); }
+            return new Bounds((min + max) / 2, max - min);
         }
     }
 
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
+        // The body's object where the collider has one, as in Unity.
+        public GameObject gameObject { get { Rigidbody2D rb = collider.attachedRigidbody; return rb != null ? rb.gameObject : collider.gameObject; } }
     }
 
     public struct RaycastHit2D
@@ -152,7 +145,7 @@ namespace UnityEngine
 
         static (Collider2D, Collider2D) Key(Collider2D a, Collider2D b)
         {
-            return a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
+            return a.id < b.id ? (a, b) : (b, a);
         }
 
         internal static void Step(float dt)
@@ -164,8 +157,8 @@ namespace UnityEngine
             foreach (GameObject g in new List<GameObject>(Engine.ActiveSceneObjects()))
             {
                 Rigidbody2D rb = g.GetComponent<Rigidbody2D>();
-                if (rb == null || rb.bodyType == RigidbodyType2D.Static) continue;
-                bool dynamic = rb.bodyType == RigidbodyType2D.Dynamic;
+                if (rb == null) continue;
+                bool dynamic = !rb.isKinematic;
                 if (dynamic) { rb.velocity += (gravity * rb.gravityScale + rb.force) * dt; }
                 rb.force = Vector2.zero;
                 if (rb.velocity.x == 0 && rb.velocity.y == 0) continue;
@@ -189,14 +182,14 @@ namespace UnityEngine
                     Rigidbody2D ra = a.attachedRigidbody, rbb = b.attachedRigidbody;
                     if ((ra == null && rbb == null) || ra == rbb || !Overlap(a, b)) continue;
                     if (a.isTrigger || b.isTrigger) nowTriggers.Add(Key(a, b));
-                    else if ((ra != null && ra.bodyType == RigidbodyType2D.Dynamic) || (rbb != null && rbb.bodyType == RigidbodyType2D.Dynamic)) touching.Add(Key(a, b));
+                    else if ((ra != null && !ra.isKinematic) || (rbb != null && !rbb.isKinematic)) touching.Add(Key(a, b));
                 }
             }
 
             var oldTriggers = triggers; var oldCollisions = collisions;
             triggers = nowTriggers; collisions = touching;
             foreach (var p in nowTriggers) SendPair(p, oldTriggers.Contains(p) ? "OnTriggerStay2D" : "OnTriggerEnter2D", false);
-            foreach (var p in oldTriggers) if (!nowTriggers.Contains(p) && p.Item1 && p.Item2) SendPair(p, "OnTriggerExit2D", false);
+            foreach (var p in oldTriggers) if (!nowTriggers.Contains(p)) SendPair(p, "OnTriggerExit2D", false);
             foreach (var p in touching) if (!oldCollisions.Contains(p)) SendPair(p, "OnCollisionEnter2D", true);
         }
 
