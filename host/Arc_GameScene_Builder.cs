@@ -13,10 +13,7 @@ public static class Arc_GameScene_Builder
         cam.gameObject.AddComponent<Arc_CameraTracking_2D>().cameraHeight = -10f;
         cam.gameObject.AddComponent<camera_ScreenShake>();
         // Arc's scripts play no sound and src has no Arc_AudioList, so the AudioManager has no clip list.
-        GameObject audio = Kit.Obj("AudioManager", "AudioManager");
-        AudioManager audioManager = audio.AddComponent<AudioManager>();
-        audioManager.musicSource = audio.AddComponent<AudioSource>();
-        audioManager.efxSource = audio.AddComponent<AudioSource>();
+        Kit.Audio();
         Kit.Steam();
 
         GameObject player = Kit.Obj("Player", "Player");
@@ -98,10 +95,6 @@ public static class Arc_GameScene_Builder
         GameObject[] spellObjects = { fireball.gameObject, totem.gameObject, SpellObject("Spell3"), SpellObject("Spell4"), SpellObject("Spell5") };
         selector.spell_Icon_Array = new GameObject[5];
         for (int i = 0; i < 5; i++) selector.spell_Icon_Array[i] = Icon(i + 1, hud, spellObjects[i], selector);
-        fireball.spell_Icon_Background_Sprite = selector.spell_Icon_Array[0].GetComponent<Arc_Spell_UI_Icon_Behaviour>().spell_Icon_Background_Sprite;
-        fireball.spell_Icon_Foreground_Sprite = selector.spell_Icon_Array[0].GetComponent<Arc_Spell_UI_Icon_Behaviour>().spell_Icon_Foreground_Sprite;
-        totem.spell_Icon_Background_Sprite = selector.spell_Icon_Array[1].GetComponent<Arc_Spell_UI_Icon_Behaviour>().spell_Icon_Background_Sprite;
-        totem.spell_Icon_Foreground_Sprite = selector.spell_Icon_Array[1].GetComponent<Arc_Spell_UI_Icon_Behaviour>().spell_Icon_Foreground_Sprite;
 
         // The map: XP pickups by the start, the near zone in the north, the fogged zone and the citadel in the east.
         GameObject pickupEffect = Effect("XPCollectEffect", Color.cyan);
@@ -180,7 +173,6 @@ public static class Arc_GameScene_Builder
         // Last, so that the icons', plots' and zones' Starts have run before its Start checks their unlocks.
         GameObject managers = Kit.Obj("Managers", "Managers");
         Arc_Gameplay_Manager gameplay = managers.AddComponent<Arc_Gameplay_Manager>();
-        gameplay.gameSpeed = 1f;
         gameplay.isPlayerAlive = true;
         gameplay.gameOverTimer = 2f;
         gameplay.player_Health_Fill_UIObject = healthFill.gameObject;
@@ -350,7 +342,6 @@ public static class Arc_GameScene_Builder
         GameObject explosion = Effect("TotemExplosion", new Color(1, 0.3f, 0));
         Kit.Circle(explosion, 1.5f, true);
         Arc_Totem_Explosion_Behaviour blast = explosion.AddComponent<Arc_Totem_Explosion_Behaviour>();
-        blast.explosion_Attack_Damage = 5;
         blast.explosion_LifeTimer = 0.3f;
         behaviour.explosionPrefab = explosion;
         behaviour.flashPrefab = Effect("TotemFlash", Color.white, 0.2f);
@@ -493,7 +484,6 @@ public static class Arc_GameScene_Builder
         Kit.Renderer(plot, new Color(0.5f, 0.4f, 0.3f));
         Arc_Building_Site_Behaviour site = plot.AddComponent<Arc_Building_Site_Behaviour>();
         site.building_UnlockLevel = unlockLevel;
-        site.buildingDefinition = building;
         site.lockedIconObject = Kit.Child(plot, name + "Lock", new Vector3(0, 0, -0.1f));
         Kit.Renderer(site.lockedIconObject);
         site.disableLockSprite = site.lockedIconObject;

@@ -82,13 +82,20 @@ public static class Kit
         return cam;
     }
 
-    /// <summary>The AudioManager object with its two sources and the scene's clip list, every clip a blank.</summary>
-    public static GameObject Audio<TList>() where TList : MonoBehaviour
+    /// <summary>The AudioManager object with its two sources.</summary>
+    public static GameObject Audio()
     {
         GameObject g = Obj("AudioManager", "AudioManager");
         AudioManager am = g.AddComponent<AudioManager>();
         am.musicSource = g.AddComponent<AudioSource>();
         am.efxSource = g.AddComponent<AudioSource>();
+        return g;
+    }
+
+    /// <summary>The AudioManager with the scene's clip list, every clip a blank.</summary>
+    public static GameObject Audio<TList>() where TList : MonoBehaviour
+    {
+        GameObject g = Audio();
         FillClips(g.AddComponent<TList>());
         return g;
     }
@@ -121,6 +128,14 @@ public static class Kit
         if (parent != null) g.transform.SetParent(parent, false);
         g.transform.localPosition = localPosition;
         return g;
+    }
+
+    /// <summary>The object named "Canvas" that holds the UI, as large as the 800x600 screen.</summary>
+    public static GameObject Canvas()
+    {
+        GameObject canvas = UI("Canvas");
+        ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
+        return canvas;
     }
 
     public static Text Text(string name, Transform parent = null, string text = "", Vector3 localPosition = default)

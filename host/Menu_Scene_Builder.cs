@@ -107,7 +107,6 @@ public static class Menu_Scene_Builder
         details.game_BuildLevelToLoad = new[] { 2 + 3 * t, 3 + 3 * t, full ? 4 + 3 * t : 0 };
         details.game_Counter = new[] { 5, 85, full ? 165 : 999 };
         details.game_IsAvailable = new[] { true, true, full };
-        details.game_IsSecret = new[] { false, false, false };
     }
 
     static GameObject LoadingScreen()

@@ -30,7 +30,7 @@ public static class SE_GameScene_Builder
         world.transform.localScale = new Vector3(16, 16, 1);
         Kit.Renderer(world, new Color(0.3f, 0.6f, 0.3f));
 
-        GameObject canvas = Kit.UI("Canvas");
+        GameObject canvas = Kit.Canvas();
         Text score = Kit.Text("ScoreText", canvas.transform, "0", new Vector3(-300, 260, 0));
         score.gameObject.AddComponent<uiSimplePulse>().pulseActionSpeed = 2f;
         Text wave = Kit.Text("WaveText", canvas.transform, "", new Vector3(300, 260, 0));
@@ -87,7 +87,6 @@ public static class SE_GameScene_Builder
         SE_Enemy_Wave_Air_Attack air = managers.AddComponent<SE_Enemy_Wave_Air_Attack>();
         air.enemyAir_SpawnPoint = new[] { SpawnPoint(-11, 0, -90), SpawnPoint(11, 0, 90), SpawnPoint(0, -6, 0) };
         GameObject ship = ShipPrefab();
-        air.enemy_Air_Prefab = ship;
         air.enemy_Spawn_Pattern_Prefab = new[] { Pattern("PatternOne", ship, 0), Pattern("PatternThree", ship, 0, -1, 1) };
 
         SE_Enemy_Wave_Ground_Attack ground = managers.AddComponent<SE_Enemy_Wave_Ground_Attack>();
@@ -206,7 +205,6 @@ public static class SE_GameScene_Builder
         Kit.Circle(bullet, 0.2f, true);
         Kit.Body(bullet);
         SE_Player_Bullet_Behaviour behaviour = bullet.AddComponent<SE_Player_Bullet_Behaviour>();
-        behaviour.playerBullet_DamageValue = 1;
         behaviour.playerBulletSpeed = 15f;
         return bullet;
     }

@@ -16,9 +16,8 @@ public static class TA_GameScene_Builder
         Kit.Audio<TA_AudioList>();
         Kit.Steam();
 
-        GameObject canvas = Kit.UI("Canvas");
+        GameObject canvas = Kit.Canvas();
         Text score = Kit.Text("ScoreText", canvas.transform, "0", new Vector3(0, 250, 0));
-        background.scoreObject = score.gameObject;
 
         // The background pattern: two dots joined by a line.
         GameObject patternEnd = Kit.Obj("PatternDot", null, new Vector3(-5, 4, 1));

@@ -9,7 +9,7 @@ public static class Ven_GameScene_Builder
         Kit.Audio<Ven_AudioList>();
         Kit.Steam();
 
-        GameObject canvas = Kit.UI("Canvas");
+        GameObject canvas = Kit.Canvas();
         Ven_UI_Shake top = Shake(Kit.UI("UI_Top", canvas.transform, new Vector3(0, 270, 0)));
         Ven_UI_Shake bottom = Shake(Kit.UI("UI_Bottom", canvas.transform, new Vector3(0, -270, 0)));
         GameObject scoreText = Kit.Text("ScoreText", top.transform, "0").gameObject;

@@ -13,8 +13,7 @@ public static class ln_GameScene_Builder
         Kit.Audio<ln_AudioList>();
         Kit.Steam();
 
-        GameObject canvas = Kit.UI("Canvas");
-        ((RectTransform)canvas.transform).sizeDelta = new Vector2(800, 600);
+        GameObject canvas = Kit.Canvas();
 
         // Prefabs
         GameObject missile = Kit.Prefab("Missile", "missile");
@@ -68,7 +67,6 @@ public static class ln_GameScene_Builder
         Kit.Circle(deathExplosion, 0.5f, true);
         ln_Player_DeathExplosion_Behaviour de = deathExplosion.AddComponent<ln_Player_DeathExplosion_Behaviour>();
         de.explosionExpansionSpeed = 30f;
-        de.explosionColour = Color.yellow;
 
         // Managers
         GameObject managers = Kit.Obj("Managers", "Managers");
@@ -272,8 +270,6 @@ public static class ln_GameScene_Builder
         eyes.irisMoveTimerReset = 0.7f;
         eyes.irisMovementMagnitude = 0.15f;
         eyes.irisPrefab = iris;
-        eyes.eyeColour_Normal = Color.white;
-        eyes.eyeColour_Angry = Color.red;
 
         GameObject sun = Kit.Obj("Sun", null, new Vector3(4, 3.5f, 9.5f));
         Kit.Renderer(sun, Color.yellow);

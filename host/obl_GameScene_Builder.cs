@@ -19,7 +19,7 @@ public static class obl_GameScene_Builder
         Kit.Audio<obl_AudioList>();
         Kit.Steam();
 
-        GameObject canvas = Kit.UI("Canvas");
+        GameObject canvas = Kit.Canvas();
         Text score = Kit.Text("Score", canvas.transform, "0", new Vector3(0f, 260f, 0f));
 
         GameObject managers = Kit.Managers();

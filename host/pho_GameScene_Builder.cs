@@ -49,7 +49,6 @@ public static class pho_GameScene_Builder
         Kit.Circle(phoenix, 0.5f);
         Kit.Body(phoenix);
         pho_Phoenix_Behaviour pb = phoenix.AddComponent<pho_Phoenix_Behaviour>();
-        pb.fadeObject = tint.gameObject;
         pb.phoenix_MoveSpeed = 5f;
         pb.lifeValue_Reset = 100f;
         pb.roar_AnimCurve = Kit.Curve(0f, 1f, 1f, 0.1f);

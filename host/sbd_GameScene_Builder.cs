@@ -20,13 +20,11 @@ public static class sbd_GameScene_Builder
             triangle.AddComponent<sbd_Triangle_Behaviour>();
         }
 
-        GameObject canvas = Kit.UI("Canvas");
-        canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(800, 600);
+        GameObject canvas = Kit.Canvas();
         GameObject scoreLabel = Shake(Kit.Text("ScoreLabel", canvas.transform, "SCORE", new Vector3(-300, 270, 0)));
         GameObject scoreShadow = Pulse(Kit.Text("ScoreValue_Shadow", canvas.transform, "0", new Vector3(-198, 268, 0)));
         GameObject scoreLight = Pulse(Kit.Text("ScoreValue_Light", canvas.transform, "0", new Vector3(-200, 270, 0)));
         GameObject timerLabel = Shake(Kit.Text("TimerLabel", canvas.transform, "TIME", new Vector3(100, 270, 0)));
-        GameObject timerBackground = Kit.Image("TimerBar_Background", canvas.transform, new Vector3(250, 270, 0)).gameObject;
         Image timerFill = Kit.Image("TimerBar_Fill", canvas.transform, new Vector3(250, 270, 0));
         ui_SimpleColourFlash flash = timerFill.gameObject.AddComponent<ui_SimpleColourFlash>();
         flash.colour_Idle = Color.white;
@@ -69,15 +67,7 @@ public static class sbd_GameScene_Builder
         flower.rotateSpeed = 90f;
         tb.explosionPrefab = Kit.Prefab("Target_Explosion");
         tb.explosionPrefab.AddComponent<ParticleSystem>();
-        tb.debrisCloudPrefab = Kit.Prefab("Debris_Cloud");
-        Kit.Renderer(tb.debrisCloudPrefab);
-        simpleFade fade = tb.debrisCloudPrefab.AddComponent<simpleFade>();
-        fade.isFadeActive = true;
-        fade.isFadingIn = true;
-        fade.fadingCurve = Kit.Curve(0, 0, 1, 1);
-        fade.numberOfLoops = 1;
-        fade.fadeTimeInSeconds = 1f;
-        fade.destroyOnCompletion = true;
+        tb.debrisCloudPrefab = Kit.Effect("Debris_Cloud", 1f);
 
         GameObject mine = Kit.Prefab("Mine_Base", "mine");
         Kit.Renderer(mine);
@@ -100,7 +90,6 @@ public static class sbd_GameScene_Builder
         hud.score_Value_Light = scoreLight;
         hud.score_Value_Shadow = scoreShadow;
         hud.timer_Text = timerLabel;
-        hud.timer_Value_Background = timerBackground;
         hud.timer_Value_Fill = timerFill.gameObject;
         hud.risingScore_Prefab = risingScore;
         managers.AddComponent<sbd_Target_Database>().targetElements = new[]

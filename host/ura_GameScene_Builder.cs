@@ -14,8 +14,7 @@ public static class ura_GameScene_Builder
 
         // The HUD, a camera canvas of 800x600 pixels scaled to the camera's view: score and ammo on
         // the borders, wave results on the notification panels.
-        GameObject canvas = Kit.UI("Canvas");
-        canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(800, 600);
+        GameObject canvas = Kit.Canvas();
         canvas.transform.localScale = new Vector3(0.05f, 0.05f, 1);
         GameObject topBorder = Panel("TopBorder", canvas, new Vector3(0, 280, 0), Vector3.up, 60);
         topBorder.AddComponent<ura_HUD_Border_Behaviour>();

@@ -18,7 +18,7 @@ public static class wcip_GameScene_Peace_Builder
         Kit.Renderer(background);
         Flash(background, new Color(0.05f, 0.05f, 0.15f, 1f), Color.red);
 
-        GameObject canvas = Kit.UI("Canvas");
+        GameObject canvas = Kit.Canvas();
         Text score = Kit.Text("Score", canvas.transform, "0", new Vector3(-300f, 270f, 0f));
         Text wave = Kit.Text("Wave", canvas.transform, "1", new Vector3(300f, 270f, 0f));
         foreach (Text t in new[] { score, wave })

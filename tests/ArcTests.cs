@@ -46,7 +46,7 @@ public class ArcTests
         TestGame.Load("Arc_GameScene");
         TestGame.Do("wait 1.2");
         Arc_Enemy_Attributes liche = Enemy("Liche", true);
-        TestGame.Do("mouse " + liche.transform.position.x + " " + liche.transform.position.y, "down 0", "wait 0.3");
+        TestGame.Do(string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", liche.transform.position.x, liche.transform.position.y), "down 0", "wait 0.3");
         Assert.Equal(20f, Game.player_Mana_Current);
         TestGame.Do("tap 1");
         Assert.True(Game.player_Mana_Current < 20f);

@@ -19,13 +19,13 @@ public class JamTests
 
     static GameObject WaitForItem()
     {
-        while (ShownItems().Length == 0) Engine.Step();
+        for (int i = 0; i < 600 && ShownItems().Length == 0; i++) Engine.Step();
         return ShownItems()[0];
     }
 
     static void WaitForThreat(int level)
     {
-        while (Game.threatLevel < level) Engine.Step();
+        for (int i = 0; i < 3600 && Game.threatLevel < level; i++) Engine.Step();
     }
 
     [Fact]
@@ -88,7 +88,7 @@ public class JamTests
     public void The_last_spectre_ends_the_game()
     {
         TestGame.Load("Jam_GameScene");
-        while (Game.isPlayerAlive) Engine.Step();
+        for (int i = 0; i < 36000 && Game.isPlayerAlive; i++) Engine.Step();
         Assert.True(Shown(Room.spectreArray[3]));
         TestGame.Do("wait 1");
         Assert.True(Room.fadePanel.GetComponent<SpriteRenderer>().color.a > 0.5f);

@@ -128,7 +128,6 @@ public class LnTests
     {
         TestGame.Load("ln_GameScene");
         TestGame.Do("wait 1.5");
-        TestGame.Find("FireButton_blue").GetComponent<ln_Button_Firing>().FireMissile();
         TestGame.Do("button FireButton_blue");
         Assert.False(MissileFlying());
         Assert.False(TestGame.Find("muzzleflare").GetComponent<ln_MuzzleFlare_Behaviour>().muzzleFlareActive);

@@ -11,7 +11,7 @@ public class ResultsTests
     public void A_game_end_shows_the_results_and_keeps_the_record()
     {
         TestGame.Load("ln_GameScene");
-        new GameObject("Managers").AddComponent<endGame_Actions>().Trigger_EndGame_Actions(250, 30);
+        TestGame.Tagged("GameplayManager").GetComponent<endGame_Actions>().Trigger_EndGame_Actions(250, 30);
         TestGame.Do("wait 0.5");
         Assert.Equal("Results_Scene", TestGame.Scene);
         Assert.Equal("ln_GameScene", Text("Title"));

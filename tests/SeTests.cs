@@ -73,6 +73,7 @@ public class SeTests
     public void A_rocket_explodes_at_the_pointer_and_the_explosion_kills_the_ships_it_touches()
     {
         LoadQuiet();
+        foreach (GameObject e in GameObject.FindGameObjectsWithTag("explosion")) e.GetComponent<SE_Player_Rocket_Explosion_Behaviour>().killCount = 9;
         Managers.GetComponent<SE_Enemy_Wave_Air_Attack>().Trigger_Air_Attack();
         TestGame.Do("wait 0.1");
         GameObject ship = TestGame.Tagged("Enemy");
@@ -81,7 +82,8 @@ public class SeTests
         TestGame.Do(At(target), "click 1", "wait 1.5");
         Assert.True(ship == null);
         Assert.Equal(10, Gameplay.gameScore_Current);
-        Assert.Equal(1, GameObject.FindGameObjectsWithTag("explosion").Sum(e => e.GetComponent<SE_Player_Rocket_Explosion_Behaviour>().killCount));
+        Assert.Equal(28, GameObject.FindGameObjectsWithTag("explosion").Sum(e => e.GetComponent<SE_Player_Rocket_Explosion_Behaviour>().killCount));
+        Assert.True(TestGame.Printed("Achievement 42 unlocked"));
     }
 
     [Fact]
@@ -107,6 +109,9 @@ public class SeTests
     public void Ship_fire_and_rolling_obstacles_cost_health_and_flash_the_sky_and_the_health_bar()
     {
         LoadQuiet();
+        Managers.GetComponent<SE_Enemy_Wave_Air_Attack>().Trigger_Air_Attack();
+        TestGame.Do("wait 5");
+        Assert.Contains(GameObject.FindGameObjectsWithTag("attackerBullet"), b => b.GetComponent<SE_Enemy_Bullet_Behaviour>().isBulletActive);
         GameObject.FindGameObjectsWithTag("attackerBullet")[0].GetComponent<SE_Enemy_Bullet_Behaviour>().ActivateBullet(new Vector3(0, -5, 0), new Vector3(0, -4, 0));
         TestGame.Do("wait 0.5");
         Image health = TestGame.Find("HealthBar").GetComponent<Image>();
@@ -144,5 +149,6 @@ public class SeTests
         Assert.NotEqual(0f, Camera.main.transform.rotation.eulerAngles.z);
         TestGame.Do("wait 1.1");
         Assert.Equal("Results_Scene", TestGame.Scene);
+        Assert.Equal(15, PlayerPrefs.GetInt("SelectedGame"));
     }
 }

@@ -80,6 +80,7 @@ public class VenTests
         Assert.Equal(10, Game.gameScore);
         Assert.NotNull(TestGame.Find("AttackerExplosion(Clone)"));
         Assert.NotEqual(new Vector2(0, 270), TestGame.Find("UI_Top").GetComponent<RectTransform>().anchoredPosition);
+        Assert.NotEqual(new Vector2(0, -270), TestGame.Find("UI_Bottom").GetComponent<RectTransform>().anchoredPosition);
         TestGame.Do("wait 0.5");
         Assert.Equal("10", TestGame.Find("ScoreText").GetComponent<Text>().text);
         Assert.Empty(Engine.Errors);

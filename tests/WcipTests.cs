@@ -118,7 +118,6 @@ public class WcipTests
         Assert.False(defender.enabled);
         TestGame.Do("tap t", "wait 9.8");
         Assert.True(defender.enabled);
-        Assert.True(defender.enabled);
         Assert.All(Attackers, a => Assert.Equal("attacker", a.GetComponent<SpriteRenderer>().sprite.name));
         Managers.GetComponent<wcip_Glitch_Manager>().glitchTimer_Reset = 0.1f;
         HashSet<string> seen = new HashSet<string>();
