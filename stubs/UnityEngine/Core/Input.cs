@@ -13,7 +13,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get { return Engine.mousePosition; } }
 
         public static bool GetKey(KeyCode key) { return Engine.keysHeld.Contains(key); }
-        public static bool GetKey(string name) { return GetKey(ToKeyCode(name)); }
         public static bool GetKeyDown(KeyCode key) { return Engine.keysPressed.Contains(key); }
         public static bool GetKeyDown(string name) { return GetKeyDown(ToKeyCode(name)); }
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
@@ -42,7 +41,7 @@ namespace UnityEngine
             axes[axis] = Mathf.MoveTowards(value, target, 3f * Time.deltaTime);
         }
 
-        // Unity's key names: "a", "1", "left", "left ctrl", "space", "return", "[1]"...
+        // Unity's key names: "a", "1", "left", "left ctrl"...
         public static KeyCode ToKeyCode(string name)
         {
             if (name.Length == 1 && name[0] >= 'a' && name[0] <= 'z') return KeyCode.A + (name[0] - 'a');
@@ -54,15 +53,6 @@ namespace UnityEngine
                 case "left": return KeyCode.LeftArrow;
                 case "right": return KeyCode.RightArrow;
                 case "left ctrl": return KeyCode.LeftControl;
-                case "right ctrl": return KeyCode.RightControl;
-                case "left shift": return KeyCode.LeftShift;
-                case "right shift": return KeyCode.RightShift;
-                case "left alt": return KeyCode.LeftAlt;
-                case "space": return KeyCode.Space;
-                case "return": return KeyCode.Return;
-                case "escape": return KeyCode.Escape;
-                case "tab": return KeyCode.Tab;
-                case "backspace": return KeyCode.Backspace;
             }
             throw new ArgumentException("Input Key named: " + name + " is unknown");
         }

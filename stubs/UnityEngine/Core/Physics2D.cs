@@ -88,9 +88,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
@@ -254,7 +251,7 @@ namespace UnityEngine
             foreach (Collider2D c in Colliders())
             {
                 float hit = RayDistance(c, origin, d);
-                if (hit >= 0 && hit <= bestDist) { bestDist = hit; best = new RaycastHit2D { collider = c, distance = hit, point = origin + d * hit }; }
+                if (hit >= 0 && hit <= bestDist) { bestDist = hit; best = new RaycastHit2D { collider = c }; }
             }
             return best;
         }
