@@ -82,6 +82,18 @@ public static class Kit
         return cam;
     }
 
+    /// <summary>The camera's death spin: drift to the target, spin and zoom on a curve with a little shake.</summary>
+    public static camera_DeathSpin DeathSpin(Camera cam)
+    {
+        camera_DeathSpin spin = cam.gameObject.AddComponent<camera_DeathSpin>();
+        spin.cameraMoveSpeed = 2f;
+        spin.cameraShake_Curve = Curve(0, 0, 0.5f, 1, 1, 0.8f);
+        spin.cameraShake_ZoomAmount = 3f;
+        spin.cameraShake_Modifier_Max = 0.1f;
+        spin.cameraShake_Duration = 2f;
+        return spin;
+    }
+
     /// <summary>The AudioManager object with its two sources.</summary>
     public static GameObject Audio()
     {

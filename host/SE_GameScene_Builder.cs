@@ -13,12 +13,7 @@ public static class SE_GameScene_Builder
     {
         Camera cam = Kit.Camera(0, 0, 8);
         cam.gameObject.AddComponent<camera_ScreenShake>();
-        camera_DeathSpin spin = cam.gameObject.AddComponent<camera_DeathSpin>();
-        spin.cameraMoveSpeed = 2f;
-        spin.cameraShake_Curve = Kit.Curve(0, 0, 0.5f, 1, 1, 0.8f);
-        spin.cameraShake_ZoomAmount = 3f;
-        spin.cameraShake_Modifier_Max = 0.1f;
-        spin.cameraShake_Duration = 2f;
+        Kit.DeathSpin(cam);
         Kit.Audio<SE_AudioList>();
         Kit.Steam();
 

@@ -10,12 +10,7 @@ public static class obl_GameScene_Builder
         camera_Jitter jitter = cam.gameObject.AddComponent<camera_Jitter>();
         jitter.isCameraJitterActive = true;
         jitter.jitterScale_Position = 0.05f;
-        camera_DeathSpin spin = cam.gameObject.AddComponent<camera_DeathSpin>();
-        spin.cameraMoveSpeed = 2f;
-        spin.cameraShake_Curve = Kit.Curve(0f, 0f, 0.5f, 1f, 1f, 0.5f);
-        spin.cameraShake_ZoomAmount = 3f;
-        spin.cameraShake_Modifier_Max = 0.1f;
-        spin.cameraShake_Duration = 2f;
+        Kit.DeathSpin(cam);
         Kit.Audio<obl_AudioList>();
         Kit.Steam();
 
