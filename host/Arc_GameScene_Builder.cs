@@ -131,6 +131,8 @@ public static class Arc_GameScene_Builder
 
         GameObject unlockEffect = UnlockEffectPrefab();
         Arc_Building_Site_Behaviour temple = Plot("TemplePlot", new Vector3(0, -4, 0), 1, Arc_Building_Site_Behaviour.BuildingDefiniton.Temple, action, unlockEffect);
+        temple.isBuildingUnlocked = true;
+        temple.lockedIconObject.SetActive(false);
         Arc_Temple_Behaviour templeBuilding = temple.buildingToSpawn.AddComponent<Arc_Temple_Behaviour>();
         templeBuilding.manaAwardTimer_Reset = 0.25f;
         Kit.Box(temple.buildingToSpawn, 2, 2, true);

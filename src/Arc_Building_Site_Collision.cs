@@ -24,7 +24,7 @@ public class Arc_Building_Site_Collision : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.tag == "Player")
+        if (collision.tag == "Player" && buildingSiteObject.GetComponent<Arc_Building_Site_Behaviour>().isBuildingUnlocked)
         {
             // Configure before sliding so the panel never shows the previous site's text or
             // target.

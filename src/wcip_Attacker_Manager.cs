@@ -247,9 +247,7 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 			}
 		}
 
-		// The list field is never null. With no alive attackers, Random.Range(0, 0) returns 0 and
-		// the index is out of range.
-		if (attackerList_Alive != null) {
+		if (attackerList_Alive.Count > 0) {
 			int randomAttacker = Random.Range(0, attackerList_Alive.Count);
 			attackerList_Alive[randomAttacker].GetComponent<wcip_Attacker_Behaviour>().Attacker_Fires ();
 		}

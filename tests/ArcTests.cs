@@ -134,10 +134,18 @@ public class ArcTests
     }
 
     [Fact]
-    public void Plots_raise_tower_campfire_and_cauldron_through_the_action_panel()
+    public void Unlocked_plots_raise_temple_tower_campfire_and_cauldron_through_the_action_panel()
     {
         TestGame.Load("Arc_GameScene");
-        TestGame.Do("hold right", "wait 1.2", "release right", "wait 1");
+        Player.transform.position = new Vector3(-4, -4, 0);
+        TestGame.Do("wait 1");
+        Assert.Equal(-400f, TestGame.Find("ActionPanel").transform.localPosition.y);
+        Player.transform.position = new Vector3(0, -4, 0);
+        TestGame.Do("wait 1", "button BuildButton");
+        Assert.NotNull(TestGame.Find("Temple"));
+
+        Player.transform.position = Vector3.zero;
+        TestGame.Do("wait 0.1", "hold right", "wait 1.2", "release right", "wait 1");
         Assert.Equal(-250f, TestGame.Find("ActionPanel").transform.localPosition.y);
         TestGame.Do("button BuildButton");
         Assert.NotNull(TestGame.Find("LookoutTower"));

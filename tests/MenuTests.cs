@@ -120,12 +120,16 @@ public class MenuTests
     }
 
     [Fact]
-    public void The_instant_load_sprite_and_the_level_loader_button_load_their_scenes()
+    public void The_instant_load_sprite_and_the_level_loader_button_load_their_scenes_and_an_achievement_is_logged_once()
     {
         TestGame.Load("Menu_Scene");
         Click("-5.5 4");
+        TestGame.Do("wait 0.1", "scene Menu_Scene");
+        Click("-5.5 4");
+        TestGame.Do("wait 0.1");
         Assert.Equal("TA_GameScene", TestGame.Scene);
-        Assert.True(TestGame.Printed("Achievement 31 unlocked"));
+        Assert.Single(TestGame.Output.ToString().Split('\n'), line => line.Contains("Achievement 31 unlocked"));
+        Assert.Single(TestGame.Output.ToString().Split('\n'), line => line.Contains("Achievement 0 unlocked"));
         TestGame.Do("scene Menu_Scene", "button LevelLoaderButton");
         Assert.Equal("Arc_GameScene", TestGame.Scene);
     }
