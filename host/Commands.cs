@@ -77,6 +77,8 @@ public static class Commands
             TextMesh tm = g.GetComponent<TextMesh>();
             if (t != null) text.Append(" text=\"" + t.text + "\" colour=" + t.color + (t.enabled ? "" : " hidden"));
             if (tm != null) text.Append(" text=\"" + tm.text + "\"" + (g.GetComponent<MeshRenderer>() is MeshRenderer mr && !mr.enabled ? " hidden" : ""));
+            Camera c = g.GetComponent<Camera>();
+            if (c != null) text.Append(" size=" + c.orthographicSize.ToString("0.##", CultureInfo.InvariantCulture) + " rotation=" + g.transform.eulerAngles.z.ToString("0.##", CultureInfo.InvariantCulture) + " background=" + c.backgroundColor);
             SpriteRenderer sr = g.GetComponent<SpriteRenderer>();
             Image im = g.GetComponent<Image>();
             if (sr != null) text.Append(" sprite=" + (sr.sprite == null ? "none" : sr.sprite.name) + " colour=" + sr.color + (sr.enabled ? "" : " hidden"));

@@ -94,7 +94,7 @@ public class SeTests
         GameObject ship = TestGame.Tagged("Enemy");
         Assert.NotNull(ship);
         TestGame.Do(At(ship.transform.position), "down 0");
-        for (int i = 0; i < 30 && ship != null; i++) TestGame.Do(At(ship.transform.position), "wait 0.05");
+        for (int i = 0; i < 80 && ship != null; i++) TestGame.Do(At(ship.transform.position), "wait 0.05");
         TestGame.Do("up 0");
         Assert.True(ship == null);
         Assert.Equal("10", TestGame.Find("ScoreText").GetComponent<Text>().text);

@@ -67,6 +67,19 @@ public class WwTests
     }
 
     [Fact]
+    public void Jump_clears_an_obstacle_near_a_diagonal_on_the_outer_ring()
+    {
+        TestGame.Load("ww_GameScene_Jump", 22);
+        TestGame.Do("wait 3.05");
+        Assert.Equal(9, Player.GetComponent<ww_Player_Movement>().startRadius);
+        float ahead = ToNextObstacle();
+        TestGame.Do("wait " + (ahead - 0.5f).ToString(System.Globalization.CultureInfo.InvariantCulture), "click 0", "wait 0.5");
+        Assert.InRange((Angle(Player.transform.position) + 360) % 90, 33, 57);
+        TestGame.Do("wait 0.6");
+        Assert.True(Gameplay.isPlayerAlive);
+    }
+
+    [Fact]
     public void Flip_a_click_moves_the_player_to_the_other_ring_and_the_next_back()
     {
         TestGame.Load("ww_GameScene_Flip", 2);

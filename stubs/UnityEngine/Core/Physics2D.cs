@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: plain 2D physics. Box, circle and polygon colliders (a polygon
-// by its bounds), scaled with their transform. Dynamic bodies take velocity, forces and gravity
+// by its bounds; a box meets a circle in its own turned frame), scaled with their transform. Dynamic bodies take velocity, forces and gravity
 // and stop on solid colliders; triggers and collisions follow Unity's Rigidbody2D rule.
 using System;
 using System.Collections.Generic;
@@ -114,8 +114,15 @@ namespace UnityEngine
             if (a.IsCircle || b.IsCircle)
             {
                 Collider2D circle = a.IsCircle ? a : b, box = a.IsCircle ? b : a;
-                Bounds bb = box.bounds; Vector3 c = circle.Center;
-                float dx = c.x - Mathf.Clamp(c.x, bb.min.x, bb.max.x), dy = c.y - Mathf.Clamp(c.y, bb.min.y, bb.max.y);
+                Bounds bb = box.bounds; Vector3 c = circle.Center - bb.center, half = bb.extents;
+                if (box is BoxCollider2D)
+                {
+                    // A box is tested in its own frame: the circle's centre turned back by the box's rotation.
+                    float angle = -box.transform.rotation.eulerAngles.z * Mathf.Deg2Rad, cos = (float)Math.Cos(angle), sin = (float)Math.Sin(angle);
+                    c = new Vector3(c.x * cos - c.y * sin, c.x * sin + c.y * cos, 0);
+                    half = new Vector3(box.LocalSize.x * box.Scale.x / 2, box.LocalSize.y * box.Scale.y / 2, 0);
+                }
+                float dx = c.x - Mathf.Clamp(c.x, -half.x, half.x), dy = c.y - Mathf.Clamp(c.y, -half.y, half.y);
                 return dx * dx + dy * dy < circle.Radius * circle.Radius;
             }
             Bounds ab = a.bounds, b2 = b.bounds;
