@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Offers the build action while the player stands in this trigger.
+/// Offers the build action while the player stands in this trigger, once the plot is unlocked.
 /// </summary>
 public class Arc_Building_Site_Collision : MonoBehaviour
 {
