@@ -190,6 +190,19 @@ public static class Kit
         return effect;
     }
 
+    /// <summary>A rising score: its UI prefab rises 60 pixels over a second from where it is put, then ends (ui_ObjectMover).</summary>
+    public static ui_ObjectMover Rise(GameObject score)
+    {
+        ui_ObjectMover mover = score.AddComponent<ui_ObjectMover>();
+        mover.isMoveActive = true;
+        mover.moveDirection = ui_ObjectMover.MoveDirection.exit;
+        mover.moveVector = new Vector2(0, 60);
+        mover.uiMoveTimeInSeconds = 1f;
+        mover.uiTranslate_Curve = Curve(0, 0, 1, 1);
+        mover.numberOfLoops = 1;
+        return mover;
+    }
+
     /// <summary>A curve through (time, value) pairs, flat at each key.</summary>
     public static AnimationCurve Curve(params float[] timeValue)
     {

@@ -14,6 +14,8 @@ public static class ln_GameScene_Builder
         Kit.Steam();
 
         GameObject canvas = Kit.Canvas();
+        // Screen space on the camera: 600 pixels span its 10 world units, so UI put at a world point shows there.
+        canvas.transform.localScale = new Vector3(1 / 60f, 1 / 60f, 1);
 
         // Prefabs
         GameObject missile = Kit.Prefab("Missile", "missile");
@@ -34,7 +36,8 @@ public static class ln_GameScene_Builder
         particles.AddComponent<ln_ParticleEmitterPlay>();
 
         GameObject risingScore = Engine.Prefab("RisingScore", typeof(RectTransform));
-        Kit.Text("RisingScoreText", risingScore.transform).gameObject.AddComponent<ln_RisingScoreParent_Behaviour>();
+        ln_RisingScoreParent_Behaviour risingText = Kit.Text("RisingScoreText", risingScore.transform).gameObject.AddComponent<ln_RisingScoreParent_Behaviour>();
+        Kit.Rise(risingScore).eventToTriggerOnCompletion.AddListener(risingText.DestroyRisingScore);
 
         GameObject wall = Kit.Prefab("Wall", "wall");
         Kit.Renderer(wall);

@@ -32,6 +32,7 @@ public static class sbd_GameScene_Builder
 
         GameObject risingScore = Engine.Prefab("RisingScore", typeof(RectTransform));
         Kit.Text("RisingScore_Text", risingScore.transform, "");
+        Kit.Rise(risingScore).destroyOnCompletion = true;
 
         GameObject bomb = Kit.Prefab("Bomb");
         Kit.Renderer(bomb, Color.black);

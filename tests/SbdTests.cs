@@ -71,6 +71,11 @@ public class SbdTests
         Assert.Equal(flower.flowerColour, rising.color);
         Assert.True(Camera.main.orthographicSize < 10.4f);
         Assert.True(Sky.r > 0.7f);
+        float y = rising.transform.position.y;
+        TestGame.Do("wait 0.5");
+        Assert.True(rising.transform.position.y > y);
+        TestGame.Do("wait 1");
+        Assert.True(rising == null);
         Assert.Empty(Engine.Errors);
     }
 
