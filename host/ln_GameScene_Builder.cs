@@ -31,7 +31,7 @@ public static class ln_GameScene_Builder
         Kit.Renderer(shockwave);
         shockwave.AddComponent<ln_Shockwave_Behaviour>();
 
-        GameObject particles = Kit.Prefab("WallParticles");
+        GameObject particles = Kit.Effect("WallParticles");
         particles.AddComponent<ParticleSystem>();
         particles.AddComponent<ln_ParticleEmitterPlay>();
 

@@ -66,7 +66,7 @@ public static class sbd_GameScene_Builder
         flower.flowerScalePauseTimer_Reset = 0.5f;
         flower.rotationAxis = Vector3.forward;
         flower.rotateSpeed = 90f;
-        tb.explosionPrefab = Kit.Prefab("Target_Explosion");
+        tb.explosionPrefab = Kit.Effect("Target_Explosion");
         tb.explosionPrefab.AddComponent<ParticleSystem>();
         tb.debrisCloudPrefab = Kit.Effect("Debris_Cloud", 1f);
 
@@ -81,7 +81,7 @@ public static class sbd_GameScene_Builder
         mb.mine_Hit_Time_Value = 5f;
         mb.glowPrefab = Kit.Prefab("Mine_Glow");
         Kit.Renderer(mb.glowPrefab);
-        mb.explosionPrefab = Kit.Prefab("Mine_Explosion");
+        mb.explosionPrefab = Kit.Effect("Mine_Explosion");
         mb.explosionPrefab.AddComponent<ParticleSystem>();
 
         GameObject managers = Kit.Managers();
