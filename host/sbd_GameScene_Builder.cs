@@ -93,11 +93,12 @@ public static class sbd_GameScene_Builder
         hud.timer_Text = timerLabel;
         hud.timer_Value_Fill = timerFill.gameObject;
         hud.risingScore_Prefab = risingScore;
+        // About 38 flowers can be reached in a round: all of them score about 3,200 and half about 1,600, so achievement 21 (2000) takes good play.
         managers.AddComponent<sbd_Target_Database>().targetElements = new[]
         {
-            Element("Daisy", 10, 3f, 1.5f, Color.yellow),
-            Element("Rose", 25, 5f, 1.2f, Color.red),
-            Element("Bluebell", 50, 7f, 1f, Color.blue),
+            Element("Daisy", 30, 3f, 1.5f, Color.yellow),
+            Element("Rose", 75, 5f, 1.2f, Color.red),
+            Element("Bluebell", 150, 7f, 1f, Color.blue),
         };
         sbd_TargetManager targets = managers.AddComponent<sbd_TargetManager>();
         targets.target_Prefab_Base = target;

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -90,6 +93,31 @@ public class SbdTests
         Assert.True(TestGame.Find("TimerBar_Fill").GetComponent<Image>().color.g < 0.5f);
         Assert.True(Sky.g < 0.4f);
         Assert.False(Game.isPerfectGame);
+        Assert.Empty(Engine.Errors);
+    }
+
+    // Where a bomb dropped now meets an object moving sideways at some speed: it falls from y = 11 at 15 a second.
+    static float Meets(GameObject g, float speed) { Vector3 p = g.transform.position; return p.x + speed * (11 - p.y) / 15; }
+    static float Aim(GameObject flower) { return Meets(flower, -flower.GetComponent<sbd_Target_Behaviour>().moveSpeed); }
+
+    [Fact]
+    public void Good_play_bombs_each_flower_on_screen_but_not_through_a_mine_and_passes_2000_for_achievement_21()
+    {
+        TestGame.Load("sbd_GameScene");
+        TestGame.Do("wait 0.05");
+        HashSet<GameObject> bombed = new HashSet<GameObject>();
+        for (int i = 0; i < 700 && Game.gameTimer > 0; i++)
+        {
+            GameObject[] mines = GameObject.FindGameObjectsWithTag("mine");
+            float[] shots = GameObject.FindGameObjectsWithTag("target")
+                .Where(f => Aim(f) < 12 && !mines.Any(m => m.transform.position.y > f.transform.position.y - 1.5f && System.Math.Abs(Meets(m, 3) - Aim(f)) < 1.6f))
+                .Where(bombed.Add).Select(Aim).ToArray();
+            foreach (float x in shots) TestGame.Do("mouse " + x.ToString(CultureInfo.InvariantCulture) + " 0", "click 0");
+            TestGame.Do("wait 0.1");
+        }
+        Assert.True(Game.gameScore >= 2000, Game.gameScore + " points");
+        TestGame.Do("wait 2.1");
+        Assert.True(TestGame.Printed("Achievement 21 unlocked"));
         Assert.Empty(Engine.Errors);
     }
 
