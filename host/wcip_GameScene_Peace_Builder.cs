@@ -73,7 +73,7 @@ public static class wcip_GameScene_Peace_Builder
         Flash(attacker, Color.white, Color.yellow);
         wcip_Attacker_Behaviour ab = attacker.AddComponent<wcip_Attacker_Behaviour>();
         ab.explosionPrefab = Kit.Effect("explosion");
-        ab.shockwavePrefab = Kit.Effect("shockwave");
+        ab.shockwavePrefab = Kit.Effect("shockwave", 0.5f, new Color(0.5f, 0.5f, 1f));
         ab.scoreValue = 10;
         ab.legion_FireDelayTimer_Reset = 1f;
         GameObject key = Kit.Child(attacker, "KeyText", new Vector3(0f, 0f, -0.1f));
