@@ -272,6 +272,7 @@ public static class Arc_GameScene_Builder
         Kit.Renderer(fireball, new Color(1, 0.5f, 0));
         Kit.Circle(fireball, 0.2f, true);
         Arc_Fireball_Behaviour behaviour = fireball.AddComponent<Arc_Fireball_Behaviour>();
+        behaviour.fireball_LifeTimer_Reset = 1.5f;
         behaviour.startHomingActionTimer_Reset = 0.2f;
         behaviour.homingRotationSpeed = 5f;
         GameObject explosion = Effect("FireballExplosion", new Color(1, 0.5f, 0), 0.6f);

@@ -58,6 +58,17 @@ public class ArcTests
     }
 
     [Fact]
+    public void The_first_fireball_flies_to_the_pointer_and_on()
+    {
+        TestGame.Load("Arc_GameScene");
+        TestGame.Do("wait 1.2", "tap 1", "mouse 0 -5", "click 0", "wait 0.5");
+        Arc_Fireball_Behaviour fireball = GameObject.FindGameObjectsWithTag("fireball").Select(f => f.GetComponent<Arc_Fireball_Behaviour>()).Single(f => f.isFireballActive);
+        Assert.True(fireball.transform.position.y < -4);
+        Assert.Null(TestGame.Find("FireballExplosion(Clone)"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void Totem_placed_at_the_player_explodes_with_its_managers_damage()
     {
         TestGame.Load("Arc_GameScene");
