@@ -32,7 +32,10 @@ public static class TA_GameScene_Builder
         gameplay.isPlayerAlive = true;
         gameplay.playerPrefab = PlayerPrefab();
         gameplay.playerDeathExplosionPrefab = Effect("DeathExplosion", 3f, 1f);
-        gameplay.playerObjectColours = new[] { Color.white, Color.yellow, Color.cyan, Color.magenta, Color.green, Color.red, Color.blue, Color.grey };
+        // A colour for each orb's ID, for up to 64 orbs (189 catches): the eight colours over again, each round a little darker.
+        Color[] colours = { Color.white, Color.yellow, Color.cyan, Color.magenta, Color.green, Color.red, Color.blue, Color.grey };
+        gameplay.playerObjectColours = new Color[64];
+        for (int i = 0; i < 64; i++) gameplay.playerObjectColours[i] = Color.Lerp(colours[i % 8], Color.black, i / 8 * 0.1f);
         gameplay.gameScoreUI_Object = score.gameObject;
         gameplay.gameScoreTimer_Reset = 0.05f;
         gameplay.levelUpCounter_Target = 3;

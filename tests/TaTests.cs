@@ -85,6 +85,17 @@ public class TaTests
     }
 
     [Fact]
+    public void The_ninth_orb_gets_its_colour()
+    {
+        LoadQuiet();
+        GameObject first = Orbs[0];
+        for (int i = 0; i < 24; i++) SendBonus(first.transform.position);
+        GameObject ninth = Orbs.Single(o => o.GetComponent<TA_Player_Behaviour>().playerSegment_ID == 8);
+        Assert.Equal(Gameplay.playerObjectColours[8], ninth.GetComponent<SpriteRenderer>().color);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void An_enemy_on_an_orb_explodes_every_orb_jitters_the_camera_and_the_results_follow()
     {
         LoadQuiet();
