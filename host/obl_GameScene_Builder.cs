@@ -40,6 +40,8 @@ public static class obl_GameScene_Builder
         Kit.Button("ReloadButton", gm.ReloadScene, canvas.transform, new Vector3(340f, 260f, 0f));
 
         GameObject player = Kit.Obj("Player", "Player", new Vector3(4f, 0f, 0f));
+        // Turned so that its up, where the exhaust puffs go, points behind it on its anticlockwise orbit.
+        player.transform.rotation = Quaternion.Euler(0f, 0f, 180f);
         Kit.Renderer(player);
         Kit.Circle(player, 0.3f);
         Kit.Body(player);
