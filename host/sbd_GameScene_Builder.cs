@@ -32,6 +32,7 @@ public static class sbd_GameScene_Builder
 
         GameObject risingScore = Engine.Prefab("RisingScore", typeof(RectTransform));
         Kit.Text("RisingScore_Text", risingScore.transform, "");
+        Kit.Rise(risingScore).destroyOnCompletion = true;
 
         GameObject bomb = Kit.Prefab("Bomb");
         Kit.Renderer(bomb, Color.black);
@@ -65,7 +66,7 @@ public static class sbd_GameScene_Builder
         flower.flowerScalePauseTimer_Reset = 0.5f;
         flower.rotationAxis = Vector3.forward;
         flower.rotateSpeed = 90f;
-        tb.explosionPrefab = Kit.Prefab("Target_Explosion");
+        tb.explosionPrefab = Kit.Effect("Target_Explosion");
         tb.explosionPrefab.AddComponent<ParticleSystem>();
         tb.debrisCloudPrefab = Kit.Effect("Debris_Cloud", 1f);
 
@@ -80,7 +81,7 @@ public static class sbd_GameScene_Builder
         mb.mine_Hit_Time_Value = 5f;
         mb.glowPrefab = Kit.Prefab("Mine_Glow");
         Kit.Renderer(mb.glowPrefab);
-        mb.explosionPrefab = Kit.Prefab("Mine_Explosion");
+        mb.explosionPrefab = Kit.Effect("Mine_Explosion");
         mb.explosionPrefab.AddComponent<ParticleSystem>();
 
         GameObject managers = Kit.Managers();
@@ -92,11 +93,12 @@ public static class sbd_GameScene_Builder
         hud.timer_Text = timerLabel;
         hud.timer_Value_Fill = timerFill.gameObject;
         hud.risingScore_Prefab = risingScore;
+        // About 38 flowers can be reached in a round: all of them score about 3,200 and half about 1,600, so achievement 21 (2000) takes good play.
         managers.AddComponent<sbd_Target_Database>().targetElements = new[]
         {
-            Element("Daisy", 10, 3f, 1.5f, Color.yellow),
-            Element("Rose", 25, 5f, 1.2f, Color.red),
-            Element("Bluebell", 50, 7f, 1f, Color.blue),
+            Element("Daisy", 30, 3f, 1.5f, Color.yellow),
+            Element("Rose", 75, 5f, 1.2f, Color.red),
+            Element("Bluebell", 150, 7f, 1f, Color.blue),
         };
         sbd_TargetManager targets = managers.AddComponent<sbd_TargetManager>();
         targets.target_Prefab_Base = target;
