@@ -21,6 +21,9 @@ public static class sbd_GameScene_Builder
         }
 
         GameObject canvas = Kit.Canvas();
+        // Screen space on the camera: 600 pixels span its 21 world units, so UI put at a world point shows there.
+        canvas.transform.position = new Vector3(0, 0.5f, 0);
+        canvas.transform.localScale = new Vector3(0.035f, 0.035f, 1);
         GameObject scoreLabel = Shake(Kit.Text("ScoreLabel", canvas.transform, "SCORE", new Vector3(-300, 270, 0)));
         GameObject scoreShadow = Pulse(Kit.Text("ScoreValue_Shadow", canvas.transform, "0", new Vector3(-198, 268, 0)));
         GameObject scoreLight = Pulse(Kit.Text("ScoreValue_Light", canvas.transform, "0", new Vector3(-200, 270, 0)));
