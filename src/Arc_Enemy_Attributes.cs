@@ -33,7 +33,7 @@ public class Arc_Enemy_Attributes : MonoBehaviour
 
 
 
-    private bool isSpawning;
+    public bool isSpawning;
     private float spawnCountdownTimer_Current;
     public float spawnCountdownTimer_Reset;
 

@@ -114,10 +114,6 @@ public class Arc_Enemy_Zone_Area : MonoBehaviour
                     // enemyCounts.
                     Spawn_Enemy(enemyPrefabs[0], batSpawnPosition);
 
-                    // Counted even if Spawn_Enemy found no idle pooled enemy, which can leave the
-                    // count above the real number alive.
-                    Enemy_Count_Update(0, 1);
-
                     bat_SpawnTimer_Current = bat_SpawnTimer_Reset;
                 }
             }
@@ -135,8 +131,6 @@ public class Arc_Enemy_Zone_Area : MonoBehaviour
                     
                     Spawn_Enemy(enemyPrefabs[1], sentinelSpawnPosition);
 
-                    Enemy_Count_Update(1, 1);
-
                     sentinel_SpawnTimer_Current = sentinel_SpawnTimer_Reset;
                 }
             }
@@ -153,8 +147,6 @@ public class Arc_Enemy_Zone_Area : MonoBehaviour
 
                     Spawn_Enemy(enemyPrefabs[2], swarmSpawnPosition);
 
-                    Enemy_Count_Update(2, 1);
-
                     swarm_SpawnTimer_Current = swarm_SpawnTimer_Reset;
                 }
             }
@@ -169,8 +161,6 @@ public class Arc_Enemy_Zone_Area : MonoBehaviour
                     Vector3 batSpawnPosition = spawnArea_Location + new Vector3(Random.Range(-spawnArea_Scale * 0.75f, spawnArea_Scale * 0.75f), Random.Range(-spawnArea_Scale * 0.75f, spawnArea_Scale * 0.75f), 0);
 
                     Spawn_Enemy(enemyPrefabs[3], batSpawnPosition);
-
-                    Enemy_Count_Update(3, 1);
 
                     liche_SpawnTimer_Current = liche_SpawnTimer_Reset;
                 }
@@ -190,8 +180,9 @@ public class Arc_Enemy_Zone_Area : MonoBehaviour
 
 
     /// <summary>
-    /// Reuses the first inactive pooled enemy whose sprite matches the prefab's, so each enemy type
-    /// needs a distinct sprite.
+    /// Reuses the first idle pooled enemy, neither active nor counting down to a spawn, whose sprite
+    /// matches the prefab's, so each enemy type needs a distinct sprite. Only an enemy found is
+    /// counted.
     /// </summary>
     private void Spawn_Enemy(GameObject enemyPrefab, Vector3 spawnPosition)
     {
@@ -199,11 +190,12 @@ public class Arc_Enemy_Zone_Area : MonoBehaviour
         {
             if (inGame_Enemies_Array[i].GetComponent<SpriteRenderer>().sprite == enemyPrefab.GetComponent<SpriteRenderer>().sprite)
             {
-                if (!inGame_Enemies_Array[i].GetComponent<Arc_Enemy_Attributes>().isEnemyActive)
+                if (!inGame_Enemies_Array[i].GetComponent<Arc_Enemy_Attributes>().isEnemyActive && !inGame_Enemies_Array[i].GetComponent<Arc_Enemy_Attributes>().isSpawning)
                 {
                     inGame_Enemies_Array[i].GetComponent<Arc_Enemy_Attributes>().Start_Spawn_Sequence(spawnPosition);
                     // Lets the enemy report its death back to this zone.
                     inGame_Enemies_Array[i].GetComponent<Arc_Enemy_Attributes>().parentSpawnArea = this.gameObject;
+                    Enemy_Count_Update((int)inGame_Enemies_Array[i].GetComponent<Arc_Enemy_Attributes>().enemyType, 1);
                     break;
                 }
             }

@@ -134,8 +134,6 @@ public class Arc_Fireball_Behaviour : MonoBehaviour
 
             for (int i = 0; i < enemyArray.Length; i++)
             {
-                // Steering runs inside the loop, once per active enemy, each time toward the
-                // closest found so far in this pass.
                 if (enemyArray[i].GetComponent<Arc_Enemy_Attributes>().isEnemyActive == true)
                 {
                     distanceFromBullet = Vector3.Distance(enemyArray[i].transform.position, transform.position);
@@ -145,10 +143,14 @@ public class Arc_Fireball_Behaviour : MonoBehaviour
                         closestEnemyPosition = closestEnemy.transform.position;
                         closestEnemyDistance = distanceFromBullet;
                     }
-
-                    Quaternion targetRotation = Quaternion.LookRotation(Vector3.forward, closestEnemyPosition - gameObject.transform.position);
-                    transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * (homingRotationSpeed));
                 }
+            }
+
+            // Steers once a frame toward the nearest active enemy, if any was found.
+            if (closestEnemyDistance < 1000f)
+            {
+                Quaternion targetRotation = Quaternion.LookRotation(Vector3.forward, closestEnemyPosition - gameObject.transform.position);
+                transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * (homingRotationSpeed));
             }
 
             closestEnemyDistance = 1000f;

@@ -226,7 +226,7 @@ public class Arc_Gameplay_Manager : MonoBehaviour {
             UpdatePlayer_XP(0);
 
             //Update game score
-            gameScore ++;
+            gameScore += levelChange;
 
             //Level up unlock building/etc
             buildingManagerObject.GetComponent<Arc_Building_Manager>().CheckAllBuildingsForUnlockAfterLevelUp();

@@ -68,7 +68,7 @@ public class Arc_S1_Fireball_Manager : MonoBehaviour
         {
             //spell effect activation fires bullets, with potential for salvo :)
             int bulletsToSpawn = salvo_SpreadAmount;
-            float maxBulletSpreadAngle = salvo_SpreadAngle;
+            float maxBulletSpreadAngle = bulletsToSpawn > 1 ? salvo_SpreadAngle : 0;
 
             if (bulletsToSpawn > 1)
             {
@@ -77,8 +77,7 @@ public class Arc_S1_Fireball_Manager : MonoBehaviour
                 bullets_SpreadIncrements = maxBulletSpreadAngle / (bulletsToSpawn - 1);
             }
 
-            // With one shot the increment stays unset and its single angle is minus half the
-            // spread angle.
+            // With one shot the spread is 0, so it flies straight.
             for (int i = 0; i < bulletsToSpawn; i++)
             {
                 Quaternion shotRotation = Quaternion.Euler(0, 0, ((i * bullets_SpreadIncrements) - (maxBulletSpreadAngle / 2)));
@@ -100,8 +99,8 @@ public class Arc_S1_Fireball_Manager : MonoBehaviour
         GameObject[] fireballsArray = GameObject.FindGameObjectsWithTag("fireball");
         for(int i = 0; i < fireballsArray.Length; i++)
         {
-            // First idle pooled fireball is used; if all are active, no shot fires but mana and
-            // cooldown are still charged.
+            // First idle pooled fireball is used; if all are active, no shot fires and nothing is
+            // charged.
             if(fireballsArray[i].GetComponent<Arc_Fireball_Behaviour>().isFireballActive == false)
             {
                 fireballsArray[i].GetComponent<Arc_Fireball_Behaviour>().Activate_Fireball(playerObject.transform.position, mouseWorld, shotRotation);
@@ -115,14 +114,12 @@ public class Arc_S1_Fireball_Manager : MonoBehaviour
                 fireballsArray[i].GetComponent<Arc_Fireball_Behaviour>().isExplosive = isExplosive;
                 fireballsArray[i].GetComponent<Arc_Fireball_Behaviour>().isHoming = isHoming;
 
+                managerObject.GetComponent<Arc_Gameplay_Manager>().UpdatePlayer_Mana(fireball_Mana_Cost);
+                fireball_Cooldown_Timer_Current = fireball_Cooldown_Timer_Reset;
+
+                spellManagerObject.GetComponent<Arc_Spell_Selector>().Trigger_Spell_Cooldown(spell_ID, fireball_Cooldown_Timer_Reset);
                 break;
             }
         }
-
-
-        managerObject.GetComponent<Arc_Gameplay_Manager>().UpdatePlayer_Mana(fireball_Mana_Cost);
-        fireball_Cooldown_Timer_Current = fireball_Cooldown_Timer_Reset;
-
-        spellManagerObject.GetComponent<Arc_Spell_Selector>().Trigger_Spell_Cooldown(spell_ID, fireball_Cooldown_Timer_Reset);
     }
 }

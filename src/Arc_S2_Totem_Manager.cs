@@ -64,7 +64,7 @@ public class Arc_S2_Totem_Manager : MonoBehaviour
         GameObject[] totemsArray = GameObject.FindGameObjectsWithTag("totem");
         for (int i = 0; i < totemsArray.Length; i++)
         {
-            // First idle totem is used; with none free, mana and cooldown are still spent.
+            // First idle totem is used; with none free, nothing is placed or spent.
             if (totemsArray[i].GetComponent<Arc_Totem_Behaviour>().isTotemActive == false)
             {
                 totemsArray[i].GetComponent<Arc_Totem_Behaviour>().Activate_Totem(playerObject.transform.position);
@@ -73,13 +73,12 @@ public class Arc_S2_Totem_Manager : MonoBehaviour
                 // Sets the lifetime read each frame by the totem's flash timer.
                 totemsArray[i].GetComponent<Arc_Totem_Behaviour>().totem_LifeTimer_Reset = totem_Life;
 
+                managerObject.GetComponent<Arc_Gameplay_Manager>().UpdatePlayer_Mana(totem_Mana_Cost);
+                totem_Cooldown_Timer_Current = totem_Cooldown_Timer_Reset;
+
+                spellManagerObject.GetComponent<Arc_Spell_Selector>().Trigger_Spell_Cooldown(spell_ID, totem_Cooldown_Timer_Reset);
                 break;
             }
         }
-
-        managerObject.GetComponent<Arc_Gameplay_Manager>().UpdatePlayer_Mana(totem_Mana_Cost);
-        totem_Cooldown_Timer_Current = totem_Cooldown_Timer_Reset;
-
-        spellManagerObject.GetComponent<Arc_Spell_Selector>().Trigger_Spell_Cooldown(spell_ID, totem_Cooldown_Timer_Reset);
     }
 }

@@ -27,7 +27,7 @@ public class Arc_Spell_Selector : MonoBehaviour
 
                 Spell_Choice(spell);
                 // Assigns the key index even when Spell_Choice rejected it, so keys 6 to 9 leave
-                // spell_Selected at a value no spell manager will match.
+                // spell_Selected at a value no spell manager will match, with no icon highlighted.
                 spell_Selected = spell;
             }
         }
@@ -79,6 +79,7 @@ public class Arc_Spell_Selector : MonoBehaviour
                 break;
 
             default:
+                Unselect_All_spells();
                 Debug.Log("not a spell");
                 break;
         }

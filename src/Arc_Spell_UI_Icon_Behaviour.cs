@@ -19,7 +19,8 @@ public class Arc_Spell_UI_Icon_Behaviour : MonoBehaviour
     public GameObject spell_Icon_Frame_Object;
     public GameObject spell_Icon_Foreground_Object;
     float spell_Cooldown_Timer_Current;
-    float spell_Cooldown_Timer_Reset;
+    // Starts at 1 so an icon unlocked before any cooldown shows full rather than 0/0.
+    float spell_Cooldown_Timer_Reset = 1;
 
     public Sprite spell_Icon_Background_Sprite;
     public Sprite spell_Icon_Foreground_Sprite;
@@ -53,8 +54,7 @@ public class Arc_Spell_UI_Icon_Behaviour : MonoBehaviour
             }
 
             // Fill is the fraction of the cooldown elapsed, e.g. 0.5 seconds left of 2 gives 1 -
-            // 0.25 = 0.75; with no cooldown triggered yet the reset is 0 and the division yields
-            // NaN.
+            // 0.25 = 0.75.
             this.gameObject.GetComponent<Image>().fillAmount = (1 - (spell_Cooldown_Timer_Current / spell_Cooldown_Timer_Reset));  //corresponds directly with cooldown timers
             spell_Icon_Foreground_Object.GetComponent<Image>().fillAmount = (1 - (spell_Cooldown_Timer_Current / spell_Cooldown_Timer_Reset));
         }

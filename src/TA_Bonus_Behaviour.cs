@@ -13,6 +13,7 @@ public class TA_Bonus_Behaviour : MonoBehaviour
     Vector3 initialPosition;
     public float bonus_MoveSpeed_Reset;
     float bonus_MoveSpeed;
+    Vector3 bonus_MoveDirection;
     public float bonus_RotateSpeed;
     public int bonusValue;
     public float bonusSpawnDistance;
@@ -37,8 +38,9 @@ public class TA_Bonus_Behaviour : MonoBehaviour
     }
 
     /// <summary>
-    /// Movement is along local up, which Spawn_Bonus points toward the centre. The bonus crosses
-    /// the centre and is recycled on the far side.
+    /// Movement is along local up as it stands on the first active frame, which Spawn_Bonus points
+    /// toward the centre, so the spin does not steer it. The bonus crosses the centre and is
+    /// recycled on the far side.
     /// </summary>
     void Update()
     {
@@ -46,7 +48,11 @@ public class TA_Bonus_Behaviour : MonoBehaviour
         if (isBonusActive)
         {
             // Move the Bonus in the spawn direction
-            transform.Translate(new Vector3(0, 1, 0) * Time.deltaTime * bonus_MoveSpeed, Space.Self);
+            if (bonus_MoveDirection == Vector3.zero)
+            {
+                bonus_MoveDirection = transform.up;
+            }
+            transform.Translate(bonus_MoveDirection * Time.deltaTime * bonus_MoveSpeed, Space.World);
             
             // Rotate the Bonus for visual look
             transform.Rotate(0, 0, 1 * Time.deltaTime * bonus_RotateSpeed, Space.World);
@@ -127,6 +133,7 @@ public class TA_Bonus_Behaviour : MonoBehaviour
         // While inactive, the bonus is skipped by Update and can be picked again by
         // TA_Bonus_Manager.
         isBonusActive = false;
+        bonus_MoveDirection = Vector3.zero;
         // Randomise the move speed for the next spawn
         bonus_MoveSpeed = bonus_MoveSpeed_Reset * Random.Range(0.8f, 1.2f);
     }

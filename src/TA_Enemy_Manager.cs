@@ -71,6 +71,9 @@ public class TA_Enemy_Manager : MonoBehaviour
                 // Give the enemy access to the spawn distance as per the enemy manager's spawn distance
                 enemyPoolObjects[i].GetComponent<TA_Enemy_Behaviour>().enemySpawnDistance = enemy_SpawnRadius;
 
+                // increase the number of enemies spawned so far in the game
+                managerObject.GetComponent<TA_Gameplay_Manager>().enemySpawnCount++;
+
                 // now break the loop
 
                 break;
@@ -78,8 +81,6 @@ public class TA_Enemy_Manager : MonoBehaviour
         }
         #endregion
 
-        // increase the number of enemies spawned so far in the game
-        managerObject.GetComponent<TA_Gameplay_Manager>().enemySpawnCount++;
         // The check is for equality, so achievement 40 fires only on the 25th spawn, and only when
         // an object tagged SteamManager exists.
         if (managerObject.GetComponent<TA_Gameplay_Manager>().enemySpawnCount == 25 && GameObject.FindWithTag("SteamManager") != null)

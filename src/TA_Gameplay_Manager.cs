@@ -36,7 +36,7 @@ public class TA_Gameplay_Manager : MonoBehaviour
     public int enemySpawnCount;
 
     // Variables for the player consecutive behaviour
-    int lastPlayerCollectedID;
+    int lastPlayerCollectedID = -1;
     int consecutivePlayerCount;
 
     // Variables for the player death explosion visual FX

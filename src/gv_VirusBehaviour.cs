@@ -169,7 +169,7 @@ public class gv_VirusBehaviour : MonoBehaviour
                 gameObject.GetComponent<Rigidbody2D>().AddForce(twitchDirection * twitchForce * Time.deltaTime);
 
                 //then reset the timer
-                virusTwitchTimer_Current = Random.Range(virusTwitchTimer_Current, virusTwitchTimer_Reset * 4);
+                virusTwitchTimer_Current = Random.Range(virusTwitchTimer_Reset, virusTwitchTimer_Reset * 4);
             }
 
         }

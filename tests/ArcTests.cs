@@ -127,6 +127,15 @@ public class ArcTests
     }
 
     [Fact]
+    public void A_zone_spawning_faster_than_the_spawn_countdown_still_fills_its_bat_cap()
+    {
+        TestGame.Load("Arc_GameScene");
+        Zone("NearZone").bat_SpawnTimer_Reset = 0.5f;
+        TestGame.Do("wait 4");
+        Assert.Equal(3, GameObject.FindGameObjectsWithTag("Enemy").Count(e => e.name.StartsWith("Bat") && e.GetComponent<Arc_Enemy_Attributes>().isEnemyActive));
+    }
+
+    [Fact]
     public void XP_fills_the_bar_and_a_level_up_unlocks_spells_plots_and_zones()
     {
         TestGame.Load("Arc_GameScene");
@@ -142,6 +151,9 @@ public class ArcTests
         Assert.False(TestGame.Find("CauldronPlot").GetComponent<Arc_Building_Site_Behaviour>().isBuildingUnlocked);
         Assert.True(Zone("NearZone").sentinel_Spawner_isActive);
         Assert.False(Zone("NearZone").swarm_Spawner_isActive);
+        Game.UpdatePlayer_XP(5);
+        TestGame.Do("wait 0.1");
+        Assert.Equal(1f, TestGame.Find("SpellIcon3").GetComponent<Image>().fillAmount);
     }
 
     [Fact]
@@ -204,7 +216,7 @@ public class ArcTests
         Assert.Null(Player);
         TestGame.Do("wait 0.5");
         Assert.Equal("Results_Scene", TestGame.Scene);
-        Assert.Equal(2, PlayerPrefs.GetInt("FinalScore"));
+        Assert.Equal(1, PlayerPrefs.GetInt("FinalScore"));
 
         TestGame.Load("Arc_GameScene");
         TestGame.Do("button RestartButton");

@@ -69,19 +69,34 @@ public class TaTests
         for (int i = 0; i < 3; i++) SendBonus(first.transform.position);
         TestGame.Do("mouse 3.9 -1", "down 0", "wait 0.1", "mouse 0 3", "wait 0.1", "up 0");
         for (int i = 0; i < 2; i++) SendBonus(first.transform.position);
+        Assert.False(TestGame.Printed("Achievement 38 unlocked"));
+        SendBonus(first.transform.position);
         Assert.True(TestGame.Printed("Achievement 38 unlocked"));
         Assert.True(TestGame.Printed("Achievement 39 unlocked"));
         Assert.False(TestGame.Printed("Achievement 37 unlocked"));
-        for (int i = 0; i < 10; i++) SendBonus(first.transform.position);
+        for (int i = 0; i < 9; i++) SendBonus(first.transform.position);
         Assert.Equal(6, Orbs.Length);
         Assert.True(TestGame.Printed("Achievement 37 unlocked"));
 
         TestGame.Load("TA_GameScene");
-        TestGame.Tagged("Managers").GetComponent<TA_Enemy_Manager>().enemySpawnTimer_Reset = 0.05f;
-        TestGame.Do("wait 1");
+        TestGame.Tagged("Managers").GetComponent<TA_Enemy_Manager>().enemySpawnTimer_Reset = 0.1f;
+        TestGame.Tagged("Managers").GetComponent<TA_Enemy_Manager>().enemy_SpawnRadius = 1;
+        TestGame.Do("wait 2");
         Assert.False(TestGame.Printed("Achievement 40 unlocked"));
-        TestGame.Do("wait 0.5");
+        TestGame.Do("wait 1");
         Assert.True(TestGame.Printed("Achievement 40 unlocked"));
+    }
+
+    [Fact]
+    public void A_spinning_bonus_flies_straight_through_the_centre()
+    {
+        LoadQuiet();
+        TA_Bonus_Behaviour bonus = GameObject.FindGameObjectsWithTag("xp").First().GetComponent<TA_Bonus_Behaviour>();
+        bonus.bonusSpawnDistance = 11;
+        bonus.Spawn_Bonus(new Vector3(-6, 0, 0));
+        TestGame.Do("wait 1.5");
+        Assert.True(bonus.transform.position.x > -6 && bonus.isBonusActive);
+        Assert.Equal(0f, bonus.transform.position.y, 3);
     }
 
     [Fact]
