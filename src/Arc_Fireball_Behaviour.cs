@@ -81,9 +81,9 @@ public class Arc_Fireball_Behaviour : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        // Any non-player trigger ends the fireball, but only Enemy and wall hits spawn an impact
-        // effect and deal damage.
-        if(collision.tag != "Player")
+        // Any trigger but the player and the player's shield ends the fireball, but only Enemy and
+        // wall hits spawn an impact effect and deal damage.
+        if(collision.tag != "Player" && collision.tag != "shield")
         {
             if(collision.tag == "Enemy" || collision.tag == "wall")
             {

@@ -45,7 +45,11 @@ public class Swarm_Parent_Behaviour : MonoBehaviour
     {
         if (this.gameObject.GetComponent<Arc_Enemy_Attributes>().isEnemyActive)
         {
-            transform.position = Vector3.MoveTowards(transform.position, playerObject.transform.position, Time.deltaTime * swarm_MovementSpeed);
+            // The player is destroyed when it dies, so the swarm stops chasing then.
+            if (playerObject != null)
+            {
+                transform.position = Vector3.MoveTowards(transform.position, playerObject.transform.position, Time.deltaTime * swarm_MovementSpeed);
+            }
 
             Check_Children();
 

@@ -185,6 +185,8 @@ public class ArcTests
         Player.transform.position = new Vector3(-4, -4, 0);
         TestGame.Do("wait 0.1", "button BuildButton", "wait 0.1");
         Assert.True(Game.playerHasShield);
+        TestGame.Do("tap 1", "mouse 0 5", "click 0", "wait 0.2");
+        Assert.Contains(GameObject.FindGameObjectsWithTag("fireball"), f => f.GetComponent<Arc_Fireball_Behaviour>().isFireballActive);
         Arc_Enemy_Attributes liche = Enemy("Liche", true);
         liche.transform.position = Player.transform.position;
         TestGame.Do("wait 0.1");
