@@ -116,9 +116,10 @@ public class menu_Tape_Movement : MonoBehaviour
         //. if running the minigame with this tape, save it and refresh the tape deck
         if (isTapeReadyToPlay)
         {
-            // Captures the counter before clearing the deck reference; SaveTapeCounterPosition on
-            // drop writes this value.
+            // Captures and saves the counter before clearing the deck reference, so a drop straight
+            // back into the deck loads this value.
             tapeCounterPosition_Current = tapeDeckManagerObject.GetComponent<menu_Tape_Deck_Manager>().counter_Value;
+            SaveTapeCounterPosition();
             tapeDeckManagerObject.GetComponent<menu_Tape_Deck_Manager>().tapeObjectInsideDeck = null;
             tapeDeckManagerObject.GetComponent<menu_Tape_Deck_Manager>().isTapeInserted = false;
             isTapeReadyToPlay = false;

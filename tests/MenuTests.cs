@@ -152,4 +152,18 @@ public class MenuTests
         TestGame.Do("up 0", "wait 0.1");
         Assert.Equal(10, TestGame.Find("Tape0").GetComponent<menu_Tape_Movement>().tapeCounterPosition_Current);
     }
+
+    [Fact]
+    public void A_tape_lifted_from_the_open_deck_and_dropped_back_keeps_its_counter()
+    {
+        TestGame.Load("Menu_Scene");
+        InsertTape0();
+        Click(Forward);
+        TestGame.Do("wait 0.5");
+        Click(Stop);
+        Click(Eject);
+        Drag(Slot, Slot);
+        Assert.Equal(TestGame.Find("Tape0"), Deck.tapeObjectInsideDeck);
+        Assert.Equal("0 1 0 ", Counter);
+    }
 }
