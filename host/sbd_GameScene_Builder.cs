@@ -64,7 +64,7 @@ public static class sbd_GameScene_Builder
         flower.sprite_Flower_Petals = new[] { Kit.Sprite("Petals_A"), Kit.Sprite("Petals_B") };
         flower.sprite_Flower_Centre = new[] { Kit.Sprite("Centre_A"), Kit.Sprite("Centre_B") };
         flower.flowerSize_Min = 1;
-        flower.flowerSize_Max = 1;
+        flower.flowerSize_Max = 2;
         flower.flower_ScaleDuration = 1f;
         flower.flowerScalePauseTimer_Reset = 0.5f;
         flower.rotationAxis = Vector3.forward;

@@ -73,11 +73,11 @@ public class sbd_Flower_Behaviour : MonoBehaviour
         //Randomise rotation speed
         if (isSpeedRandomised == true)
         {
-            // The speed is multiplied by this percentage, not offset by it, so 20 gives between
-            // -0.2 and 0.2 times the set speed, and may reverse it.
+            // The speed is offset by up to this percentage either way, so 20 gives between 0.8
+            // and 1.2 times the set speed.
             float randomSpeed = Random.Range(-speedRandomisationPercentage, speedRandomisationPercentage);
 
-            rotateSpeed = rotateSpeed * (randomSpeed / 100f);
+            rotateSpeed = rotateSpeed * (1 + randomSpeed / 100f);
         }
 
         //Randomise rotation direction
@@ -104,9 +104,7 @@ public class sbd_Flower_Behaviour : MonoBehaviour
             //Scale flower
             flowerStateChange_Timer_Current += Time.deltaTime * (flower_ScaleDirection / flower_ScaleDuration);
 
-            // Scale runs from min up to min plus max, not up to max; with min 1 and max 2 it goes
-            // from 1 to 3.
-            flowerScaleValue = flowerSize_Min + (flowerStateChange_Timer_Current * flowerSize_Max);
+            flowerScaleValue = flowerSize_Min + (flowerStateChange_Timer_Current * (flowerSize_Max - flowerSize_Min));
             transform.localScale = new Vector3(flowerScaleValue, flowerScaleValue, 1f);
 
             //Reset and random start scale
@@ -126,7 +124,7 @@ public class sbd_Flower_Behaviour : MonoBehaviour
             flower_ScaleDirection = -1;
             flowerStateChange_Timer_Current = 1;
 
-            flowerScaleValue = flowerSize_Min + (flowerStateChange_Timer_Current * flowerSize_Max);
+            flowerScaleValue = flowerSize_Min + (flowerStateChange_Timer_Current * (flowerSize_Max - flowerSize_Min));
             transform.localScale = new Vector3(flowerScaleValue, flowerScaleValue, 1f);
         }
         else
@@ -134,7 +132,7 @@ public class sbd_Flower_Behaviour : MonoBehaviour
             flower_ScaleDirection = 1;
             flowerStateChange_Timer_Current = 0;
 
-            flowerScaleValue = flowerSize_Min + (flowerStateChange_Timer_Current * flowerSize_Max);
+            flowerScaleValue = flowerSize_Min + (flowerStateChange_Timer_Current * (flowerSize_Max - flowerSize_Min));
             transform.localScale = new Vector3(flowerScaleValue, flowerScaleValue, 1f);
         }
 

@@ -31,9 +31,9 @@ public class simpleRotation : MonoBehaviour
 		if(isSpeedRandomised)
 		{
             float speedRandomNumber = UnityEngine.Random.Range(-speedRandomisationPercentage, speedRandomisationPercentage);
-            // This multiplies the speed by a fraction in -p%..p% rather than adding it: with p of
-            // 20 and a draw of 10, speed 90 becomes 9, and a negative draw reverses the spin.
-            rotateSpeed *= speedRandomNumber/100.0f;
+            // Varies the speed by up to p% either way: with p of 20 and a draw of 10, speed 90
+            // becomes 99.
+            rotateSpeed *= 1 + speedRandomNumber/100.0f;
 		}
 
 		if(isSpinDirectionRandomised)

@@ -54,4 +54,16 @@ public class ResultsTests
         Assert.Equal("obl_GameScene", TestGame.Scene);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void A_randomised_icon_spin_stays_within_its_percentage_of_the_set_speed()
+    {
+        TestGame.Load("Results_Scene");
+        simpleRotation spin = TestGame.Find("Icon").GetComponent<simpleRotation>();
+        spin.isSpeedRandomised = true;
+        spin.speedRandomisationPercentage = 20;
+        TestGame.Do("wait 1");
+        // 10 degrees a second, clockwise, varied by up to 20%.
+        Assert.InRange(spin.transform.rotation.eulerAngles.z, 348f, 352f);
+    }
 }
