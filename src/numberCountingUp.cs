@@ -60,7 +60,7 @@ public class numberCountingUp : MonoBehaviour
                 }
 
                 //. if number is greater than the final number, stop counting and display the actual score
-                if (numberCountMax >= numberFinalScore)
+                else if (numberCountMax >= numberFinalScore)
                 {
                     numberCount_TextObject.GetComponent<Text>().text = numberFinalScore.ToString("f0");
                     isNumberCounting = false; //- call this function somewhere else to re-trigger the coutner
