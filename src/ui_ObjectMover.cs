@@ -146,7 +146,9 @@ public class ui_ObjectMover : MonoBehaviour
         }
         else if(moveActionOnComplete == MoveActionOnComplete.reset)
         {
-            if(numberOfLoops > 0)
+            // Update counts the loop down after this call, so 1 here is the last loop, which
+            // completes.
+            if(numberOfLoops > 1)
             {
                 if(moveDirection == MoveDirection.enter)
                 {

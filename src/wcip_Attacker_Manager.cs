@@ -224,10 +224,12 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 		//Adjust Moving Speed (Faster As The Attackers Get Closer To The Bottom Of The Screen)
 		if (move_DelayTimer_Reset > move_DelayTimer_Min) {
 			// The step is (Max - Min) / waveNumber_Total. For example, Max 1, Min 0.2 and 4 waves
-			// give 0.2 less per descent. The check comes before the subtraction, so the value can
-			// end below Min.
+			// give 0.2 less per descent. The value is then clamped to Min.
 			move_DelayTimer_IncrementValue = (move_DelayTimer_Max-move_DelayTimer_Min)/gameplayManagerObject.GetComponent<wcip_Gameplay_Manager>().waveNumber_Total;
 			move_DelayTimer_Reset -= move_DelayTimer_IncrementValue;
+			if (move_DelayTimer_Reset < move_DelayTimer_Min) {
+				move_DelayTimer_Reset = move_DelayTimer_Min;
+			}
 		}
 	}
 
@@ -347,19 +349,21 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 		if (attackerList_Dead.Count > 0) {
 
 			bool isLooping = false;
-			// Keeps picking until a dead attacker passes the x test. If none ever passes, the loop
-			// never ends.
-			while (isLooping == false) {
+			// Keeps picking until a dead attacker passes the x test, dropping each one that fails.
+			// If none passes, none is revived.
+			while (isLooping == false && attackerList_Dead.Count > 0) {
 				int randomAttacker = Random.Range(0, attackerList_Dead.Count);
-				// Uses the screen edges stored by the last Attacker_Move, and the left and right
-				// margins are not symmetric.
-				if (attackerList_Dead[randomAttacker].transform.position.x > posScreenXLeft+2 && attackerList_Dead[randomAttacker].transform.position.x < posScreenXRight+2) {
+				// Uses the screen edges stored by the last Attacker_Move, with a margin of 2 on each
+				// side.
+				if (attackerList_Dead[randomAttacker].transform.position.x > posScreenXLeft+2 && attackerList_Dead[randomAttacker].transform.position.x < posScreenXRight-2) {
 					attackerList_Dead[randomAttacker].GetComponent<wcip_Attacker_Behaviour>().Enable_Attacker();
 
 					//Reset Its Position & Spawn An Effect
 					Vector3 randomAttackerPosition = attackerList_Dead[randomAttacker].transform.position + new Vector3(0,0,0.2f);
 					attackerSpawnEffectObject = Instantiate(attackerSpawnEffectPrefab, randomAttackerPosition, Quaternion.identity);
 					isLooping = true;
+				} else {
+					attackerList_Dead.RemoveAt(randomAttacker);
 				}
 			}
 		}

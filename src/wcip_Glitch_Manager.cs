@@ -145,9 +145,12 @@ public class wcip_Glitch_Manager : MonoBehaviour
         {
             return;
         }
-        // The "initial" colour comes from whatever attacker 0 shows now. If the glitch is already
-        // on, turning it off spreads that random colour instead.
-        initialAttackerColour = attackerArray[0].GetComponent<simpleColourFlash>().idleColour;
+        // The initial colour is read once, while still unset (alpha 0), from attacker 0 before any
+        // colour glitch, so turning the glitch off restores it.
+        if (initialAttackerColour.a == 0)
+        {
+            initialAttackerColour = attackerArray[0].GetComponent<simpleColourFlash>().idleColour;
+        }
         if (make_Attacker_Random_Colour)
         {
             for (int i = 0; i < attackerArray.Length; i++)

@@ -86,6 +86,44 @@ public class WcipTests
     }
 
     [Fact]
+    public void Peace_a_wave_notice_on_its_last_loop_completes()
+    {
+        TestGame.Load("wcip_GameScene_Peace");
+        ui_ObjectMover notice = TestGame.Find("WaveNotice").GetComponent<ui_ObjectMover>();
+        notice.numberOfLoops = 1;
+        notice.destroyOnCompletion = true;
+        TestGame.Do("wait 6.1");
+        foreach (GameObject a in Attackers) a.GetComponent<wcip_Attacker_Behaviour>().Destroy_Attacker();
+        Formation.CheckAttackerCount();
+        TestGame.Do("wait 0.6");
+        Assert.Null(TestGame.Find("WaveNotice"));
+    }
+
+    [Fact]
+    public void Peace_the_formation_never_steps_faster_than_the_minimum_interval()
+    {
+        TestGame.Load("wcip_GameScene_Peace");
+        TestGame.Do("wait 6.1");
+        Game.waveNumber_Current = 9;
+        foreach (GameObject a in Attackers) a.GetComponent<wcip_Attacker_Behaviour>().Destroy_Attacker();
+        Formation.CheckAttackerCount();
+        TestGame.Do("wait 3");
+        // Wave 10 steps every 0.15 s, one descent from the 0.1 s minimum.
+        Transform formation = Formation.transform;
+        Vector3 last = formation.position;
+        int drops = 0, lastStep = 0, shortest = int.MaxValue;
+        for (int frame = 0; frame < 600 && drops < 3; frame++)
+        {
+            Engine.Step();
+            if (formation.position.y < last.y) drops++;
+            if (formation.position != last) { shortest = System.Math.Min(shortest, frame - lastStep); lastStep = frame; }
+            last = formation.position;
+        }
+        Assert.Equal(3, drops);
+        Assert.True(shortest >= 6, shortest + " frames between steps");
+    }
+
+    [Fact]
     public void Peace_hits_cost_lives_then_the_results_follow()
     {
         TestGame.Load("wcip_GameScene_Peace");
@@ -178,6 +216,29 @@ public class WcipTests
         TestGame.Do("wait 2.1");
         Assert.Equal("Results_Scene", TestGame.Scene);
         Assert.Equal(7, PlayerPrefs.GetInt("SelectedGame"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void Legion_a_revive_with_every_dead_attacker_off_screen_goes_on()
+    {
+        TestGame.Load("wcip_GameScene_Legion");
+        TestGame.Do("wait 6.1");
+        for (int i = 0; i < 1500 && Formation.transform.position.x > -5; i++) Engine.Step();
+        Defender.defender_Lives = 1;
+        ShootDefender(Defender);
+        TestGame.Do("wait 2");
+        // Only q, a and z, now past the left margin, are dead when the revive comes.
+        foreach (GameObject a in Attackers)
+        {
+            wcip_Attacker_Behaviour b = a.GetComponent<wcip_Attacker_Behaviour>();
+            if ("qaz".Contains(b.keyBind)) b.Destroy_Attacker();
+            else if (!b.isAttackerAlive) b.Enable_Attacker();
+        }
+        TestGame.Do("wait 1.1");
+        Assert.False(Game.waveComplete);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Defender").Length);
+        Assert.Equal(3, Attackers.Count(a => !a.GetComponent<wcip_Attacker_Behaviour>().isAttackerAlive));
         Assert.Empty(Engine.Errors);
     }
 }
