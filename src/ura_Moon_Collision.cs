@@ -7,6 +7,7 @@ public class ura_Moon_Collision : MonoBehaviour
     public GameObject moonExplosionEffectPrefab;
     GameObject moonExplosionShockwaveObject;
     public GameObject moonExplosionShockwavePrefab;
+    bool isMoonDestroyed;
 
     private void Start()
     {
@@ -15,7 +16,8 @@ public class ura_Moon_Collision : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.gameObject.tag == "missileEnemy" || collision.gameObject.tag == "ufo")
+        // A second enemy in the same step finds the moon already destroyed and is only reset.
+        if (!isMoonDestroyed && (collision.gameObject.tag == "missileEnemy" || collision.gameObject.tag == "ufo"))
         {
             // Effects are spawned at the moon's position before the moon object is destroyed.
             this.moonExplosionEffectObject = Instantiate(this.moonExplosionEffectPrefab, this.transform.position, Quaternion.identity);
@@ -56,6 +58,7 @@ public class ura_Moon_Collision : MonoBehaviour
     {
         // Destroy takes effect at the end of the frame, so the enemy reset checks that follow in
         // OnTriggerEnter2D still run.
+        isMoonDestroyed = true;
         Destroy(this.gameObject);
     }
 

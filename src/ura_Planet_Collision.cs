@@ -44,6 +44,11 @@ public class ura_Planet_Collision : MonoBehaviour
 
     public void DestroyPlanet()
     {
+        // A second enemy in the same step finds the planet already destroyed.
+        if (managerObject.GetComponent<ura_Gameplay_Manager>().isPlanetDestroyed)
+        {
+            return;
+        }
         // The explosion is pushed 2 units toward the camera on z so it draws in front of the
         // planet sprite.
         Vector3 movedPosition = transform.position + new Vector3(0f,0f,-2.0f);

@@ -18,7 +18,7 @@ public class ura_SimpleColourCycle : MonoBehaviour
         // Only positive offsets are added, so the text only ever gets brighter than its start
         // colour.
         float randomAlter = Random.Range (0.0f, colourVarianceRange);
-        Color randomAlterCol = new Color (randomAlter,randomAlter,randomAlter);
+        Color randomAlterCol = new Color (randomAlter,randomAlter,randomAlter,0);
         gameObject.GetComponent<Text>().color = startColour + randomAlterCol;
     }
 

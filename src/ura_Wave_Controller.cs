@@ -160,8 +160,8 @@ public class ura_Wave_Controller : MonoBehaviour
 
     /// <summary>
     /// Does one step each time bonusPauseTimer expires. Shots are converted first, 0.1 s apart.
-    /// Moon stamps start only once shotsRemaining is below zero. Then come four moon stamps, 0.5 s
-    /// apart, with 1.25 s after the last one.
+    /// Moon stamps start only once shotsRemaining is zero or below. Then come four moon stamps,
+    /// 0.5 s apart, with 1.25 s after the last one.
     /// </summary>
     void WaveCompleteSequence_Scoring(int shotCounter, int moonCounter)
     {
@@ -171,14 +171,14 @@ public class ura_Wave_Controller : MonoBehaviour
         if(bonusPauseTimer <= 0f)
         {
             //ammo to moon
-            if (shotCounter >= 0)
+            if (shotCounter > 0)
             {
                 //add score per ammo bonus for each deducted ammo
                 managerObject.GetComponent<ura_Gameplay_Manager>().gameScore_Current += managerObject.GetComponent<ura_Gameplay_Manager>().scoreAmmoBonus;
 
                 //reduce ammo and update UI
                 managerObject.GetComponent<ura_Gameplay_Manager>().shotsRemaining--;
-                managerObject.GetComponent<ura_HUD_Manager>().RefreshAmmo_UI(shotCounter);
+                managerObject.GetComponent<ura_HUD_Manager>().RefreshAmmo_UI(shotCounter - 1);
 
                 //audio
                 if (audioDelayTimer <= 0f)
@@ -199,7 +199,7 @@ public class ura_Wave_Controller : MonoBehaviour
             //if moon is present, stamp moon and add to game score
             //if not present (i.e. destroyed), draw stamp for missing moon
             //move to next stamp after bonus applied
-            if (shotCounter < 0 && tmpMoonCounter < 4)
+            if (shotCounter <= 0 && tmpMoonCounter < 4)
             {                
                 // Stamps are filled by index, not by which moon survived. With 2 moons left,
                 // stamps 0 and 1 show alive and stamps 2 and 3 show dead.
@@ -245,7 +245,7 @@ public class ura_Wave_Controller : MonoBehaviour
             }
             // After all four stamps, hand over to the finish step and clear the index for the next
             // wave.
-            if (shotCounter < 0 && tmpMoonCounter == 4)
+            if (shotCounter <= 0 && tmpMoonCounter == 4)
             {
                 waveStatus = WaveStatus.finishnotification;
                 tmpMoonCounter = 0;

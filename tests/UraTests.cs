@@ -157,7 +157,9 @@ public class UraTests
         TestGame.Do("wait 1.5");
         Image[] stamps = GameObject.FindGameObjectsWithTag("MoonUI").Select(g => g.GetComponent<Image>()).ToArray();
         Assert.Equal(new[] { Color.green, Color.green, Color.green, Color.red }, stamps.Select(i => i.color));
-        Assert.Equal(10 * 5 + 3 * 100, Gameplay.gameScore_Current);
+        Assert.Equal(9 * 5 + 3 * 100, Gameplay.gameScore_Current);
+        Assert.Equal(0, Gameplay.shotsRemaining);
+        Assert.True(TestGame.Find("Ammo1").GetComponent<Image>().color.a < 1);
 
         TestGame.Do("wait 1.1");
         Assert.Equal(2, Waves.wave_Level_Current);
