@@ -19,7 +19,7 @@ public class ln_Cloud_Behaviour : MonoBehaviour
 		cloudPosition.y = Random.Range (spawnLowRange, spawnHighRange);
 		transform.position = cloudPosition;
 		//spawn rota - randomised cloud
-		cloudSpeed = cloudSpeedReset += Random.Range (0, 0.25f);
+		cloudSpeed = cloudSpeedReset + Random.Range (0, 0.25f);
 	}
 
 	void Update()

@@ -61,6 +61,7 @@ public class ln_Gameplay_Manager : MonoBehaviour
         batchDrop_WallSpawn_Timer_Current = batchDrop_WallSpawn_Timer_Start;
         batchDrop_WallSpawn_WallCount_Current = batchDrop_WallSpawn_WallCount_Start;
 		ResetGameOverTimer ();
+		levelUpInputPauseTimerCountdown = levelUpInputPauseTimerLength;
 		wallMoveSpeedCurrent = wallMoveSpeedStart;
 		wallMoveSpawnTimerCurrent = wallMoveSpawnTimerStart;
 		wallMoveDropSpeedCurrent = wallMoveDropSpeedStart;

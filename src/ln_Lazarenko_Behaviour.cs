@@ -47,8 +47,9 @@ public class ln_Lazarenko_Behaviour : MonoBehaviour
 		playerDeathExplosionObject = Instantiate (playerDeathExplosionPrefab, transform.position, Quaternion.identity);
 		multiplierEffectsManagerObject.GetComponent<ln_Multiplier_Effects_Manager> ().Reset_Multiplier ();
 		transform.position = initialPosition;
-		// With gravity at zero the player stays put at its start position; PlayerGravityOn
-		// restores a scale of 4.
+		// With gravity and velocity at zero the player stays put at its start position;
+		// PlayerGravityOn restores a scale of 4.
+		gameObject.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		PlayerGravityOff ();
 	}
 

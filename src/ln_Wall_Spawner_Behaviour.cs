@@ -83,8 +83,9 @@ public class ln_Wall_Spawner_Behaviour : MonoBehaviour {
         {
             Vector3 temporaryHolder;
             temporaryHolder = transform.position;
-            // Jumps back to the right edge, matching the x = 9 start of the first spawner.
-            temporaryHolder.x = 9;
+            // Jumps back by the row's length to the right edge, x = 9 (the first spawner's start)
+            // less the overshoot, so the spawners keep their spacing.
+            temporaryHolder.x += 9 - respawnTriggerPositionX;
             transform.position = temporaryHolder;
         }
 
