@@ -68,8 +68,8 @@ public class SE_Enemy_Air_Behaviour : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D collision)
     {
         // Bullets, rocket explosions and the player all destroy the ship and award 10 points,
-        // including a player collision.
-        if (collision.tag == "defenderBullet" || collision.tag == "explosion" || collision.tag == "Player")
+        // including a player collision. A ship already killed this frame is not counted again.
+        if (isEnemyActive && (collision.tag == "defenderBullet" || collision.tag == "explosion" || collision.tag == "Player"))
         {
             if (collision.tag == "explosion")
                 collision.GetComponent<SE_Player_Rocket_Explosion_Behaviour>().Update_KillCount();
@@ -123,6 +123,7 @@ public class SE_Enemy_Air_Behaviour : MonoBehaviour
     public void ResetEnemy()
     {
         // Ships are destroyed rather than pooled, unlike their bullets.
+        isEnemyActive = false;
         Destroy(gameObject);
     }
 }

@@ -34,7 +34,7 @@ public class SE_World_Manager : MonoBehaviour
             Vector3 spawnPos = RandomCircle(originPosition, circleRadius);
             // The integer overload yields -1, 0 or 1, which sets each cloud's draw depth.
             spawnPos.z = Random.Range(-1, 2);
-            Quaternion lookRot = Quaternion.LookRotation(Vector3.forward, originPosition - spawnPos);
+            Quaternion lookRot = Quaternion.LookRotation(Vector3.forward, spawnPos - originPosition);
 
             cloudObject = Instantiate(cloudPrefab, spawnPos, lookRot);
 
