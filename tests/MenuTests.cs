@@ -135,26 +135,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void A_tape_taken_out_of_the_deck_no_longer_follows_it()
-    {
-        TestGame.Load("Menu_Scene");
-        InsertTape0();
-        Click(Forward);
-        TestGame.Do("wait 0.5");
-        Click(Stop);
-        Click(Eject);
-        Drag(Slot, "2 -3");
-        Drag(Tape1, Slot);
-        Click(Eject);
-        Click(Forward);
-        TestGame.Do("wait 1", "mouse 2 -3", "down 0", "wait 0.1");
-        Assert.True(TestGame.Find("Tape0").GetComponent<menu_Tape_Movement>().isTapeBeingHeld);
-        TestGame.Do("up 0", "wait 0.1");
-        Assert.Equal(10, TestGame.Find("Tape0").GetComponent<menu_Tape_Movement>().tapeCounterPosition_Current);
-    }
-
-    [Fact]
-    public void A_tape_lifted_from_the_open_deck_and_dropped_back_keeps_its_counter()
+    public void A_tape_dropped_back_into_the_open_deck_keeps_its_counter_and_one_taken_out_no_longer_follows_it()
     {
         TestGame.Load("Menu_Scene");
         InsertTape0();
@@ -165,5 +146,13 @@ public class MenuTests
         Drag(Slot, Slot);
         Assert.Equal(TestGame.Find("Tape0"), Deck.tapeObjectInsideDeck);
         Assert.Equal("0 1 0 ", Counter);
+        Drag(Slot, "2 -3");
+        Drag(Tape1, Slot);
+        Click(Eject);
+        Click(Forward);
+        TestGame.Do("wait 1", "mouse 2 -3", "down 0", "wait 0.1");
+        Assert.True(TestGame.Find("Tape0").GetComponent<menu_Tape_Movement>().isTapeBeingHeld);
+        TestGame.Do("up 0", "wait 0.1");
+        Assert.Equal(10, TestGame.Find("Tape0").GetComponent<menu_Tape_Movement>().tapeCounterPosition_Current);
     }
 }
