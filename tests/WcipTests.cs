@@ -14,6 +14,13 @@ public class WcipTests
     static wcip_Defender_Behaviour Defender { get { return TestGame.Tagged("Defender").GetComponent<wcip_Defender_Behaviour>(); } }
     static string Text(string name) { return TestGame.Find(name).GetComponent<Text>().text; }
 
+    // Kills every attacker, then lets the formation see that its wave is cleared.
+    static void ClearFormation()
+    {
+        foreach (GameObject a in Attackers) a.GetComponent<wcip_Attacker_Behaviour>().Destroy_Attacker();
+        Formation.CheckAttackerCount();
+    }
+
     static float[] LifeAlphas(wcip_Defender_Behaviour d)
     {
         return Enumerable.Range(0, d.transform.childCount).Select(i => d.transform.GetChild(i).GetComponent<SpriteRenderer>().color.a).ToArray();
@@ -71,8 +78,7 @@ public class WcipTests
         TestGame.Load("wcip_GameScene_Peace");
         TestGame.Do("wait 6.1");
         Game.waveNumber_Current = 4;
-        foreach (GameObject a in Attackers) a.GetComponent<wcip_Attacker_Behaviour>().Destroy_Attacker();
-        Formation.CheckAttackerCount();
+        ClearFormation();
         Assert.True(Game.waveComplete);
         Assert.Equal(Vector3.zero, Formation.transform.position);
         Assert.Equal("Wave 5", Text("WaveNotice"));
@@ -93,8 +99,7 @@ public class WcipTests
         notice.numberOfLoops = 1;
         notice.destroyOnCompletion = true;
         TestGame.Do("wait 6.1");
-        foreach (GameObject a in Attackers) a.GetComponent<wcip_Attacker_Behaviour>().Destroy_Attacker();
-        Formation.CheckAttackerCount();
+        ClearFormation();
         TestGame.Do("wait 0.6");
         Assert.Null(TestGame.Find("WaveNotice"));
     }
@@ -105,8 +110,7 @@ public class WcipTests
         TestGame.Load("wcip_GameScene_Peace");
         TestGame.Do("wait 6.1");
         Game.waveNumber_Current = 9;
-        foreach (GameObject a in Attackers) a.GetComponent<wcip_Attacker_Behaviour>().Destroy_Attacker();
-        Formation.CheckAttackerCount();
+        ClearFormation();
         TestGame.Do("wait 3");
         // Wave 10 steps every 0.15 s, one descent from the 0.1 s minimum.
         Transform formation = Formation.transform;
@@ -211,8 +215,7 @@ public class WcipTests
         Assert.True(y.GetComponent<wcip_Attacker_Behaviour>().isAttackerAlive && y.GetComponent<SpriteRenderer>().enabled);
         Assert.NotNull(TestGame.Find("spawnEffect(Clone)"));
 
-        foreach (GameObject a in Attackers) a.GetComponent<wcip_Attacker_Behaviour>().Destroy_Attacker();
-        Formation.CheckAttackerCount();
+        ClearFormation();
         TestGame.Do("wait 2.1");
         Assert.Equal("Results_Scene", TestGame.Scene);
         Assert.Equal(7, PlayerPrefs.GetInt("SelectedGame"));
