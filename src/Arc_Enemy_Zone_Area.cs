@@ -158,9 +158,9 @@ public class Arc_Enemy_Zone_Area : MonoBehaviour
                 liche_SpawnTimer_Current = liche_SpawnTimer_Current - Time.deltaTime;
                 if (liche_SpawnTimer_Current <= 0f)
                 {
-                    Vector3 batSpawnPosition = spawnArea_Location + new Vector3(Random.Range(-spawnArea_Scale * 0.75f, spawnArea_Scale * 0.75f), Random.Range(-spawnArea_Scale * 0.75f, spawnArea_Scale * 0.75f), 0);
+                    Vector3 licheSpawnPosition = spawnArea_Location + new Vector3(Random.Range(-spawnArea_Scale * 0.75f, spawnArea_Scale * 0.75f), Random.Range(-spawnArea_Scale * 0.75f, spawnArea_Scale * 0.75f), 0);
 
-                    Spawn_Enemy(enemyPrefabs[3], batSpawnPosition);
+                    Spawn_Enemy(enemyPrefabs[3], licheSpawnPosition);
 
                     liche_SpawnTimer_Current = liche_SpawnTimer_Reset;
                 }
