@@ -91,12 +91,12 @@ public class SE_Enemy_Air_Behaviour : MonoBehaviour
             // Fires the first inactive bullet; if all are active nothing is fired.
             if (enemyBulletArrayPrefab[i].GetComponent<SE_Enemy_Bullet_Behaviour>().isBulletActive == false)
             {
-                Vector3 moveTowardsPlayerLocation;
+                Vector3 moveTowardsLocation;
                 // One unit along the ship's up axis, so the bullet travels the way the ship faces,
                 // not toward the player.
-                moveTowardsPlayerLocation = transform.position + transform.up;
+                moveTowardsLocation = transform.position + transform.up;
 
-                enemyBulletArrayPrefab[i].GetComponent<SE_Enemy_Bullet_Behaviour>().ActivateBullet(transform.position, moveTowardsPlayerLocation);
+                enemyBulletArrayPrefab[i].GetComponent<SE_Enemy_Bullet_Behaviour>().ActivateBullet(transform.position, moveTowardsLocation);
                 break;
             }
         }
