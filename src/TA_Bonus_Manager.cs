@@ -46,7 +46,7 @@ public class TA_Bonus_Manager : MonoBehaviour
     void SpawnBonus()
     {
         // choose random bonus lane for this spawn
-        float numberOfBonus_sel = Random.Range(0, numberOfLanes);
+        float bonusLane_sel = Random.Range(0, numberOfLanes);
 
         // detecte Bonus objects
         GameObject[] bonusPoolObjects;
@@ -62,7 +62,7 @@ public class TA_Bonus_Manager : MonoBehaviour
             if (!bonusPoolObjects[i].GetComponent<TA_Bonus_Behaviour>().isBonusActive)
             {
                 // Calculate position where to spawn the bonus object
-                float angle_sel = (numberOfBonus_sel * Mathf.PI * 2) / numberOfLanes;
+                float angle_sel = (bonusLane_sel * Mathf.PI * 2) / numberOfLanes;
                 // The position the enemy will be spawned at
                 Vector3 pos_sel = new Vector3(Mathf.Cos(angle_sel), Mathf.Sin(angle_sel), 0) * bonus_SpawnRadius;
 

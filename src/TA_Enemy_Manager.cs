@@ -41,7 +41,7 @@ public class TA_Enemy_Manager : MonoBehaviour
     private void SpawnEnemy()
     {
         // chose random enemy lane for this spawn
-        float numberOfEnemies_sel = Random.Range(0, numberOfLanes);
+        float enemyLane_sel = Random.Range(0, numberOfLanes);
 
         // detect enemy pool objects
         GameObject[] enemyPoolObjects;
@@ -55,7 +55,7 @@ public class TA_Enemy_Manager : MonoBehaviour
             if (!enemyPoolObjects[i].GetComponent<TA_Enemy_Behaviour>().isEnemyActive)
             {
                 // Calculate position where to spawn the enemy object
-                float angle_sel = (numberOfEnemies_sel * Mathf.PI * 2) / numberOfLanes;
+                float angle_sel = (enemyLane_sel * Mathf.PI * 2) / numberOfLanes;
                 // The position the enemy will be spawned at
                 Vector3 pos_sel = new Vector3(Mathf.Cos(angle_sel), Mathf.Sin(angle_sel), 0) * enemy_SpawnRadius;
 
