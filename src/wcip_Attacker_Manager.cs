@@ -166,8 +166,8 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 
 		// Starting at -1 and 1 means an edge counts only when an alive attacker lies beyond x =
 		// ±1. Because of the else-if, one attacker can set at most one side.
-		float playerXPosition = -1; //Attackers Move Towards Left Screen Edge
-		float enemyXPosition = 1; //Attackers Move Towards Right Screen Edge
+		float leftAttackerXPosition = -1; //Attackers Move Towards Left Screen Edge
+		float rightAttackerXPosition = 1; //Attackers Move Towards Right Screen Edge
 
 		// Only the x values are used; the y and depth of the screen point have no effect.
 		Vector3 screenMinBounds = Camera.main.ScreenToWorldPoint(new Vector3(0,0,0)); //Bottom Left
@@ -179,16 +179,16 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 			//Which Alive Attacker Is Closest To Each Side Of The Screen
 			for (int attackerCount = 0; attackerCount < attackerList.Count; attackerCount++) {
 				if (attackerList[attackerCount].GetComponent<wcip_Attacker_Behaviour>().isAttackerAlive == true) {
-					if (attackerList[attackerCount].transform.position.x < playerXPosition) {
-						playerXPosition = attackerList[attackerCount].transform.position.x;
-					} else if (attackerList[attackerCount].transform.position.x > enemyXPosition) {
-						enemyXPosition = attackerList[attackerCount].transform.position.x;
+					if (attackerList[attackerCount].transform.position.x < leftAttackerXPosition) {
+						leftAttackerXPosition = attackerList[attackerCount].transform.position.x;
+					} else if (attackerList[attackerCount].transform.position.x > rightAttackerXPosition) {
+						rightAttackerXPosition = attackerList[attackerCount].transform.position.x;
 					}
 				}
 			}
 
 			//Left Or Right Screen Edge Is Hit
-			if ((playerXPosition < posScreenXLeft+2 && moveDirection == -1) || (enemyXPosition > posScreenXRight-2 && moveDirection == 1)) {
+			if ((leftAttackerXPosition < posScreenXLeft+2 && moveDirection == -1) || (rightAttackerXPosition > posScreenXRight-2 && moveDirection == 1)) {
 				ChangeAttackerDirection();
 
 				//If Original Game Type
