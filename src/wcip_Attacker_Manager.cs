@@ -263,8 +263,8 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 		//Count All Alive Attackers
 		int attackerCount = 0;
 		// Counts only; nothing in this loop changes an attacker.
-		for (int attackerCount_Legion = 0; attackerCount_Legion < attackerList.Count; attackerCount_Legion++) {
-			if (attackerList[attackerCount_Legion].GetComponent<wcip_Attacker_Behaviour>().isAttackerAlive == true) {
+		for (int attackerIndex = 0; attackerIndex < attackerList.Count; attackerIndex++) {
+			if (attackerList[attackerIndex].GetComponent<wcip_Attacker_Behaviour>().isAttackerAlive == true) {
 				attackerCount += 1;
 			}
 		}
@@ -314,9 +314,9 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 
 
 		//Enable Dormant Attackers
-		for (int attackerList_Legion = 0; attackerList_Legion < attackerList.Count; attackerList_Legion++) {
+		for (int attackerCount = 0; attackerCount < attackerList.Count; attackerCount++) {
 			// Every attacker comes back, including ones the defender destroyed by contact.
-			attackerList[attackerList_Legion].GetComponent<wcip_Attacker_Behaviour>().Enable_Attacker();
+			attackerList[attackerCount].GetComponent<wcip_Attacker_Behaviour>().Enable_Attacker();
 		}
 
 
