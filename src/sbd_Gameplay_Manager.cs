@@ -25,8 +25,7 @@ public class sbd_Gameplay_Manager : MonoBehaviour
         gameTimer = 60f;
 
         //Report game start to analytics
-        int _sceneIndex = SceneManager.GetActiveScene().buildIndex;
-        gameObject.GetComponent<Analytics_Manager>().ReportGameStarted(_sceneIndex);
+        gameObject.GetComponent<Analytics_Manager>().ReportGameStarted(SceneManager.GetActiveScene().buildIndex);
 
         //Report to Steam achievements
         if (GameObject.FindWithTag("SteamManager") != null)
