@@ -45,9 +45,9 @@ public class ww_ObstacleController : MonoBehaviour
             obstacleLoopTimer += Time.deltaTime * 0.2f;
             if (obstacleLoopTimer >= 1)
             {
-                GameObject[] Z_activeObstacles;
-                Z_activeObstacles = GameObject.FindGameObjectsWithTag("obstacle");
-                foreach (GameObject o in Z_activeObstacles)
+                GameObject[] activeObstacles;
+                activeObstacles = GameObject.FindGameObjectsWithTag("obstacle");
+                foreach (GameObject o in activeObstacles)
                 {
                     o.GetComponent<ww_ObstacleBehaviour>().Deactivate_Obstacle();
                 }
