@@ -166,8 +166,8 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 
 		// Starting at -1 and 1 means an edge counts only when an alive attacker lies beyond x =
 		// ±1. Because of the else-if, one attacker can set at most one side.
-		float playerXPosition = -1; //Attackers Move Towards Left Screen Edge
-		float enemyXPosition = 1; //Attackers Move Towards Right Screen Edge
+		float leftAttackerXPosition = -1; //Attackers Move Towards Left Screen Edge
+		float rightAttackerXPosition = 1; //Attackers Move Towards Right Screen Edge
 
 		// Only the x values are used; the y and depth of the screen point have no effect.
 		Vector3 screenMinBounds = Camera.main.ScreenToWorldPoint(new Vector3(0,0,0)); //Bottom Left
@@ -179,16 +179,16 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 			//Which Alive Attacker Is Closest To Each Side Of The Screen
 			for (int attackerCount = 0; attackerCount < attackerList.Count; attackerCount++) {
 				if (attackerList[attackerCount].GetComponent<wcip_Attacker_Behaviour>().isAttackerAlive == true) {
-					if (attackerList[attackerCount].transform.position.x < playerXPosition) {
-						playerXPosition = attackerList[attackerCount].transform.position.x;
-					} else if (attackerList[attackerCount].transform.position.x > enemyXPosition) {
-						enemyXPosition = attackerList[attackerCount].transform.position.x;
+					if (attackerList[attackerCount].transform.position.x < leftAttackerXPosition) {
+						leftAttackerXPosition = attackerList[attackerCount].transform.position.x;
+					} else if (attackerList[attackerCount].transform.position.x > rightAttackerXPosition) {
+						rightAttackerXPosition = attackerList[attackerCount].transform.position.x;
 					}
 				}
 			}
 
 			//Left Or Right Screen Edge Is Hit
-			if ((playerXPosition < posScreenXLeft+2 && moveDirection == -1) || (enemyXPosition > posScreenXRight-2 && moveDirection == 1)) {
+			if ((leftAttackerXPosition < posScreenXLeft+2 && moveDirection == -1) || (rightAttackerXPosition > posScreenXRight-2 && moveDirection == 1)) {
 				ChangeAttackerDirection();
 
 				//If Original Game Type
@@ -263,8 +263,8 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 		//Count All Alive Attackers
 		int attackerCount = 0;
 		// Counts only; nothing in this loop changes an attacker.
-		for (int attackerCount_Legion = 0; attackerCount_Legion < attackerList.Count; attackerCount_Legion++) {
-			if (attackerList[attackerCount_Legion].GetComponent<wcip_Attacker_Behaviour>().isAttackerAlive == true) {
+		for (int attackerIndex = 0; attackerIndex < attackerList.Count; attackerIndex++) {
+			if (attackerList[attackerIndex].GetComponent<wcip_Attacker_Behaviour>().isAttackerAlive == true) {
 				attackerCount += 1;
 			}
 		}
@@ -314,9 +314,9 @@ public class wcip_Attacker_Manager : MonoBehaviour {
 
 
 		//Enable Dormant Attackers
-		for (int attackerList_Legion = 0; attackerList_Legion < attackerList.Count; attackerList_Legion++) {
+		for (int attackerCount = 0; attackerCount < attackerList.Count; attackerCount++) {
 			// Every attacker comes back, including ones the defender destroyed by contact.
-			attackerList[attackerList_Legion].GetComponent<wcip_Attacker_Behaviour>().Enable_Attacker();
+			attackerList[attackerCount].GetComponent<wcip_Attacker_Behaviour>().Enable_Attacker();
 		}
 
 
