@@ -36,7 +36,7 @@ public class numberCountingUp : MonoBehaviour
         if (isNumberCounting)
         {
             //. pick a random integer within the current magnitude
-            int numberRandomResult = (int)Random.Range(numberCountMin, numberCountMax);
+            int numberRandomResult = Random.Range(numberCountMin, numberCountMax);
 
             //. convert and push to text object
             numberCount_TextObject.GetComponent<Text>().text = numberRandomResult.ToString("f0");
