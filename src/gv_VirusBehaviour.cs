@@ -314,10 +314,10 @@ public class gv_VirusBehaviour : MonoBehaviour
 
             //audiomanager object 
             AudioClip virusPopResetClip = audioManagerObject.GetComponent<gv_AudioList>().clipVirusPopReset;
-            // The pop particles take the sprite's current colour, which is still the mutated
-            // level's colour because UpdateVirusAttrbutes runs only at the end.
             audioManagerObject.GetComponent<AudioManager>().PlaySingle(virusPopResetClip, false, 1f);
 
+            // Pop and splat effects are created at the position passed in. The splat is placed 0.2
+            // further on z, behind the pop.
             //instantiate the virus pop effect at my current transform position
             virusPopEffectObject = Instantiate(virusPopEffectPrefab, popEffectPosition, Quaternion.identity);
 
@@ -327,8 +327,8 @@ public class gv_VirusBehaviour : MonoBehaviour
 
             //change its colour
             ParticleSystem.MainModule popParticle = virusPopEffectObject.GetComponent<ParticleSystem>().main;
-            // Pop and splat effects are created at the position passed in. The splat is placed 0.2
-            // further on z, behind the pop.
+            // The pop particles take the sprite's current colour, which is still the mutated
+            // level's colour because UpdateVirusAttrbutes runs only at the end.
             popParticle.startColor = gameObject.GetComponent<SpriteRenderer>().color;
 
             //camera bounce
